@@ -13,7 +13,7 @@ namespace IxraDex
         public static Dictionary<string, BarcodeScanner> Scanners { get; } = new Dictionary<string, BarcodeScanner>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>是否启用扫码</summary>
-        public static bool IsEnabled => IxraDexForm.IsUseBarcode == 1;
+        public static bool IsEnabled => MesWorkForm.IsUseBarcode == 1;
 
         /// <summary>条码扫描回调：参数(工序名, 条码)。由外部订阅后在工序逻辑中使用</summary>
         public static Action<string, string> OnBarcodeScanned;
@@ -27,10 +27,10 @@ namespace IxraDex
             // OnBarcodeScanned.
             if (!IsEnabled) return;
 
-            int baudRate = IxraDexForm.BarcodeBaudRate;
+            int baudRate = MesWorkForm.BarcodeBaudRate;
 
             // 初始化 OP10 扫码枪（仅在端口配置时才创建）
-            var op10Port = IxraDexForm.OP10BarCOM?.Trim();
+            var op10Port = MesWorkForm.OP10BarCOM?.Trim();
             if (!string.IsNullOrEmpty(op10Port))
             {
                 var scanner10 = new BarcodeScanner("OP10", baudRate);
@@ -43,7 +43,7 @@ namespace IxraDex
             }
 
             // 初始化 OP20 扫码枪（仅在端口配置时才创建）
-            var op20Port = IxraDexForm.OP20BarCOM?.Trim();
+            var op20Port = MesWorkForm.OP20BarCOM?.Trim();
             if (!string.IsNullOrEmpty(op20Port))
             {
                 var scanner20 = new BarcodeScanner("OP20", baudRate);
@@ -65,8 +65,8 @@ namespace IxraDex
 
         private static void HandleLog(string message)
         {
-            IxraDexForm.WriteLog_Info("BarcodeScanner", message, null);
-            IxraDexForm.WeighingPage?.AppendLog(message);
+            MesWorkForm.WriteLog_Info("BarcodeScanner", message, null);
+            MesWorkForm.WeighingPage?.AppendLog(message);
         }
 
         // ════════════════════════════ 公开方法 ════════════════════════════

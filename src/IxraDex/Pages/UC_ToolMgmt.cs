@@ -1,4 +1,3 @@
-using IxraDex.Tools;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using OpcBasic;
 
 namespace IxraDex.Pages
 {
@@ -362,8 +363,8 @@ namespace IxraDex.Pages
 
         private void ApplyWeighingType()
         {
-            var displayNames = IxraDexForm.StationDisplayNames;
-            var opNames = IxraDexForm.StationOpNames;
+            var displayNames = MesWorkForm.StationDisplayNames;
+            var opNames = MesWorkForm.StationOpNames;
             // A missing WeighingType counts as "Hanging". Only "Ground", in any letter case,
             // selects the ground-weighing fallback titles.
             string wt = System.Configuration.ConfigurationManager.AppSettings["WeighingType"] ?? "Hanging";
@@ -559,7 +560,7 @@ namespace IxraDex.Pages
                 tmrDelay.Dispose();
 
                 // 工位1/2 取设备配置，设计器界面不读取 PLC。
-                var stationOps = IxraDexForm.StationOpNames;
+                var stationOps = MesWorkForm.StationOpNames;
                 if (stationOps != null && stationOps.Count >= 2)
                 {
                     _op1 = stationOps[0];
@@ -886,6 +887,10 @@ namespace IxraDex.Pages
         private Label lbl_S1_OilReleaseVal, lbl_S1_ResidualOilVal, lbl_S1_QualityVal;
         private Label lbl_S1_AlarmLabel, lbl_S1_AlarmVal;
         private Label lbl_S2_WeightTitle;
+        private Label lbl_S2_EngineLabel, lbl_S2_EngineVal;
+        private Label lbl_S2_ModelLabel, lbl_S2_ModelVal;
+        private Label lbl_S2_OrderLabel, lbl_S2_OrderVal;
+        private Label lbl_S2_PalletLabel, lbl_S2_PalletVal;
         private Panel pnl_S2_WeightBox;
         private Label lbl_S2_Weight, lbl_S2_WeightUnit;
         private Panel pnl_S2_WaterBox;
