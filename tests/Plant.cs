@@ -27,6 +27,8 @@ namespace IxraDex.Tests
                     if (_form == null)
                     {
                         MesWorkForm.BasicDataTableFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BasicData.xlsx");
+                        // Leaves the configured port to a running program.
+                        MesWorkForm.WebApi_Port += 11;
                         var form = (MesWorkForm)FormatterServices.GetUninitializedObject(typeof(MesWorkForm));
                         form.OnStart();
                         // The program scans every 2 s; the tests wait on a faster scan.

@@ -1,3 +1,6 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -31,6 +34,40 @@ namespace IxraDex.Tests
                 TryLogin(login, "admin", "admin");
                 Assert.Equal(DialogResult.OK, login.DialogResult);
                 Assert.Equal("admin", MesWorkForm.Curr_LoginID);
+            }
+        }
+
+        [Fact]
+        public void UsersPage_AddedUserIsListedAndCanLogIn_EditAndDeleteTakeEffect()
+        {
+            string user = Plant.NewId("u");
+            var login = typeof(Frm_Login).GetMethod("User_Login", BindingFlags.NonPublic | BindingFlags.Instance);
+            object[] args = { user, "pw1", null, null };
+            Assert.True(SqlOperation.ExecuteStoredProcedure("用户管理_增加", new[] {
+                new SqlParameter("@用户名", user), new SqlParameter("@密码", "pw1"),
+                new SqlParameter("@姓名", "张三"), new SqlParameter("@权限", "操作员") }, out string msg), msg);
+
+            var (pages, items) = Pages.PagerBar.CreateOutputParams();
+            SqlOperation.ExecuteStoredProcedure("用户管理_分页查询", new[] {
+                new SqlParameter("@用户名", user), new SqlParameter("@PageCurrent", 1), new SqlParameter("@PageSize", 100), pages, items },
+                out DataTable dt, out msg);
+            Assert.Equal(1, Convert.ToInt32(items.Value));
+            int id = Convert.ToInt32(dt.Rows[0]["ID"]);
+            using (var form = new Frm_Login())
+            {
+                Assert.True((bool)login.Invoke(form, args));
+                Assert.Equal("张三", args[2]);
+
+                SqlOperation.ExecuteStoredProcedure("用户管理_编辑", new[] { new SqlParameter("@ID", id),
+                    new SqlParameter("@用户名", user), new SqlParameter("@密码", "pw2"),
+                    new SqlParameter("@姓名", "李四"), new SqlParameter("@权限", "管理员") }, out msg);
+                Assert.False((bool)login.Invoke(form, args));
+                args[1] = "pw2";
+                Assert.True((bool)login.Invoke(form, args));
+                Assert.Equal("管理员", args[3]);
+
+                SqlOperation.ExecuteStoredProcedure("用户管理_删除", new[] { new SqlParameter("@ID", id) }, out msg);
+                Assert.False((bool)login.Invoke(form, args));
             }
         }
 

@@ -9,10 +9,10 @@ namespace IxraDex.Tests
         public void InitServer_AnswersHttpOnItsPort()
         {
             // The host answers for every path; no controller exists, so a request gets its 404.
-            new WebApi.InitServer(MesWorkForm.WebApi_Port + 7);
+            new WebApi.InitServer(9107);
             using (var client = new HttpClient())
             {
-                var resp = client.GetAsync("http://localhost:" + (MesWorkForm.WebApi_Port + 7) + "/api/none/get").Result;
+                var resp = client.GetAsync("http://localhost:9107/api/none/get").Result;
                 Assert.Equal(System.Net.HttpStatusCode.NotFound, resp.StatusCode);
             }
         }

@@ -70,6 +70,9 @@ namespace OpcBasic
             _timer.Interval = 500;
             _timer.Tick += (s, e) => RefreshValues();
             Load += (s, e) => { RefreshValues(); _timer.Start(); };
+            // A form disposed without being closed (no FormClosed) must not keep refreshing its
+            // disposed grid.
+            Disposed += (s, e) => _timer.Dispose();
         }
 
         private void AddColumn(string name, float weight)
