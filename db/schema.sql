@@ -366,9 +366,6 @@ CREATE PROCEDURE [工件管理_增加](IN 机型号 VARCHAR(50), IN 说明 VARCH
                                  IN 残油量上限 DECIMAL(18,4), IN 残油量下限 DECIMAL(18,4))
 BEGIN
     DECLARE v_model VARCHAR(50) DEFAULT COALESCE(TRIM(机型号), '');
-    IF v_model = '' THEN
-        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '机型号不能为空';
-    END IF;
     IF EXISTS (SELECT 1 FROM [工件管理] w WHERE w.[机型号] = v_model) THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '机型号已存在';
     END IF;
@@ -384,12 +381,6 @@ CREATE PROCEDURE [工件管理_编辑](IN ID INT, IN 机型号 VARCHAR(50), IN �
                                  IN 残油量上限 DECIMAL(18,4), IN 残油量下限 DECIMAL(18,4))
 BEGIN
     DECLARE v_model VARCHAR(50) DEFAULT COALESCE(TRIM(机型号), '');
-    IF NOT EXISTS (SELECT 1 FROM [工件管理] w WHERE w.[ID] = ID) THEN
-        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '工件不存在';
-    END IF;
-    IF v_model = '' THEN
-        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '机型号不能为空';
-    END IF;
     IF EXISTS (SELECT 1 FROM [工件管理] w WHERE w.[机型号] = v_model AND w.[ID] <> ID) THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '机型号已存在';
     END IF;
@@ -441,9 +432,6 @@ CREATE PROCEDURE [工具管理_增加](IN 工具名称 VARCHAR(100), IN 说明 V
 BEGIN
     DECLARE v_name VARCHAR(100) DEFAULT COALESCE(TRIM(工具名称), '');
     DECLARE v_cal VARCHAR(50) DEFAULT COALESCE(TRIM(校准值), '');
-    IF v_name = '' THEN
-        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '工具名称不能为空';
-    END IF;
     IF v_cal <> '' AND v_cal NOT REGEXP '^[+-]?([0-9]+([.][0-9]*)?|[.][0-9]+)$' THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '校准值必须是数字';
     END IF;
@@ -459,12 +447,6 @@ CREATE PROCEDURE [工具管理_编辑](IN ID INT, IN 工具名称 VARCHAR(100), 
 BEGIN
     DECLARE v_name VARCHAR(100) DEFAULT COALESCE(TRIM(工具名称), '');
     DECLARE v_cal VARCHAR(50) DEFAULT COALESCE(TRIM(校准值), '');
-    IF NOT EXISTS (SELECT 1 FROM [工具管理] t WHERE t.[ID] = ID) THEN
-        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '工具不存在';
-    END IF;
-    IF v_name = '' THEN
-        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '工具名称不能为空';
-    END IF;
     IF v_cal <> '' AND v_cal NOT REGEXP '^[+-]?([0-9]+([.][0-9]*)?|[.][0-9]+)$' THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = '校准值必须是数字';
     END IF;
