@@ -25,12 +25,6 @@ namespace IxraDex.Tests
     {
         // ---------- helpers ----------
 
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        private static object Call(object o, string name, params object[] args) =>
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-
         private static SqlParameter P(string name, object value) => new SqlParameter(name, value);
 
         /// <summary>A paging procedure called as the pages call it: filters, @PageCurrent, @PageSize, then PagerBar's output pair.</summary>
@@ -55,7 +49,7 @@ namespace IxraDex.Tests
         };
 
         private static string[] GridProperties(UserControl page) =>
-            Field<DataGridView>(page, "dgv_Data").Columns.Cast<DataGridViewColumn>()
+            Plant.Field<DataGridView>(page, "dgv_Data").Columns.Cast<DataGridViewColumn>()
                 .Select(c => c.DataPropertyName).Where(n => !string.IsNullOrEmpty(n)).ToArray();
 
         /// <summary>Shows a page on a form, as the main window does, so its grid binds rows.</summary>
@@ -260,7 +254,7 @@ namespace IxraDex.Tests
             var (pc, ic) = PagerBar.CreateOutputParams();
             pc.Value = none.pages; ic.Value = none.items;
             pager.UpdateState(pc, ic);
-            Assert.Equal("第 1 页 / 共 1 页", Field<Label>(pager, "lbl_PageInfo").Text);
+            Assert.Equal("第 1 页 / 共 1 页", Plant.Field<Label>(pager, "lbl_PageInfo").Text);
         }
 
         // ---------- 3 报告查询 ----------
@@ -340,37 +334,37 @@ namespace IxraDex.Tests
             using (var page = new UC_Statistics())
             using (Host(page))
             {
-                string Stat(string label) => Field<Label>(page, label).Text;
-                Field<TextBox>(page, "txt_ModelNo").Text = model;
-                Field<TextBox>(page, "txt_OrderNo").Text = order;
-                Call(page, "btn_Analyze_Click", null, EventArgs.Empty);
+                string Stat(string label) => Plant.Field<Label>(page, label).Text;
+                Plant.Field<TextBox>(page, "txt_ModelNo").Text = model;
+                Plant.Field<TextBox>(page, "txt_OrderNo").Text = order;
+                Plant.Call(page, "btn_Analyze_Click", null, EventArgs.Empty);
 
                 // Model and order: 1, 2, 3, 4 (even count: the median is the middle two's mean).
-                Assert.Equal(4, Field<DataGridView>(page, "dgv_Data").Rows.Count);
-                Assert.Equal(4, Field<System.Collections.IList>(page, "_chartData").Count);
+                Assert.Equal(4, Plant.Field<DataGridView>(page, "dgv_Data").Rows.Count);
+                Assert.Equal(4, Plant.Field<System.Collections.IList>(page, "_chartData").Count);
                 Assert.Equal(new[] { "最大值  4.0000", "最小值  1.0000", "平均值  2.5000", "中位数  2.5000", "极差    3.0000", "方差    1.2500", "标准差  1.1180", "样本数  4" },
                     new[] { "lbl_StatMax", "lbl_StatMin", "lbl_StatAvg", "lbl_StatMedian", "lbl_StatRange", "lbl_StatVariance", "lbl_StatStdDev", "lbl_StatCount" }.Select(Stat).ToArray());
 
                 // Model only (the order hint counts as empty): 1, 2, 3, 4, 10 (odd count).
-                var orderBox = Field<TextBox>(page, "txt_OrderNo");
+                var orderBox = Plant.Field<TextBox>(page, "txt_OrderNo");
                 orderBox.Text = orderBox.Tag.ToString();
-                Call(page, "btn_Analyze_Click", null, EventArgs.Empty);
+                Plant.Call(page, "btn_Analyze_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "最大值  10.0000", "平均值  4.0000", "中位数  3.0000", "方差    10.0000", "标准差  3.1623", "样本数  5" },
                     new[] { "lbl_StatMax", "lbl_StatAvg", "lbl_StatMedian", "lbl_StatVariance", "lbl_StatStdDev", "lbl_StatCount" }.Select(Stat).ToArray());
-                var grid = Field<DataGridView>(page, "dgv_Data");
+                var grid = Plant.Field<DataGridView>(page, "dgv_Data");
                 Assert.Equal(new object[] { 1, 2, 3, 4, 5 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["序号"].Value).ToArray());
                 Assert.Equal("OP10", grid.Rows[0].Cells["设备编号"].Value);
 
                 // The chart paints its points without error.
-                var chart = Field<Panel>(page, "pnl_Chart");
+                var chart = Plant.Field<Panel>(page, "pnl_Chart");
                 using (var bmp = new Bitmap(chart.Width, chart.Height))
                     chart.DrawToBitmap(bmp, new Rectangle(0, 0, chart.Width, chart.Height));
 
                 // A range without this model's data: the page says so and clears the figures and the chart.
-                Field<DateTimePicker>(page, "dtp_End").Value = DateTime.Today.AddDays(-1);
-                Assert.Equal(new[] { "查询范围内无数据" }, AnsweringMessages(() => Call(page, "btn_Analyze_Click", null, EventArgs.Empty)));
+                Plant.Field<DateTimePicker>(page, "dtp_End").Value = DateTime.Today.AddDays(-1);
+                Assert.Equal(new[] { "查询范围内无数据" }, AnsweringMessages(() => Plant.Call(page, "btn_Analyze_Click", null, EventArgs.Empty)));
                 Assert.Equal(("最大值  —", "样本数  0"), (Stat("lbl_StatMax"), Stat("lbl_StatCount")));
-                Assert.Empty(Field<System.Collections.IList>(page, "_chartData"));
+                Assert.Empty(Plant.Field<System.Collections.IList>(page, "_chartData"));
             }
         }
 
@@ -388,14 +382,14 @@ namespace IxraDex.Tests
             using (var page = new UC_LogRecord())
             using (Host(page))
             {
-                var grid = Field<DataGridView>(page, "dgv_Data");
-                var type = Field<ComboBox>(page, "cmb_Type");
-                var keyword = Field<TextBox>(page, "txt_Keyword");
-                var start = Field<DateTimePicker>(page, "dtp_Start");
-                var end = Field<DateTimePicker>(page, "dtp_End");
+                var grid = Plant.Field<DataGridView>(page, "dgv_Data");
+                var type = Plant.Field<ComboBox>(page, "cmb_Type");
+                var keyword = Plant.Field<TextBox>(page, "txt_Keyword");
+                var start = Plant.Field<DateTimePicker>(page, "dtp_Start");
+                var end = Plant.Field<DateTimePicker>(page, "dtp_End");
                 long[] Query()
                 {
-                    Call(page, "btn_Query_Click", null, EventArgs.Empty);
+                    Plant.Call(page, "btn_Query_Click", null, EventArgs.Empty);
                     return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt64(r.Cells["AID"].Value)).OrderBy(a => a).ToArray();
                 }
                 DataGridViewRow Row(long aid) => grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt64(r.Cells["AID"].Value) == aid);
@@ -404,7 +398,7 @@ namespace IxraDex.Tests
                 end.Value = DateTime.Today;
                 keyword.Text = key;
                 Assert.Equal(new[] { alarmAid, tipAid }, Query());
-                Assert.Equal("共 2 条记录", Field<Label>(page, "lbl_RecordCount").Text);
+                Assert.Equal("共 2 条记录", Plant.Field<Label>(page, "lbl_RecordCount").Text);
                 Assert.Equal(Color.FromArgb(254, 226, 226), Row(alarmAid).DefaultCellStyle.BackColor);
                 Assert.Equal(Color.FromArgb(254, 249, 195), Row(tipAid).DefaultCellStyle.BackColor);
                 Assert.Equal(("ZK_Tip", "OP20", "PLC"), (Row(tipAid).Cells["类型"].Value, Row(tipAid).Cells["工位号"].Value, Row(tipAid).Cells["TO"].Value));
@@ -426,7 +420,7 @@ namespace IxraDex.Tests
                 Assert.Empty(Query());
 
                 // 刷新: type 全部, keyword hint, last three days to tomorrow, queried again.
-                Call(page, "btn_Refresh_Click", null, EventArgs.Empty);
+                Plant.Call(page, "btn_Refresh_Click", null, EventArgs.Empty);
                 Assert.Equal(("全部", "关键字搜索..."), (type.Text, keyword.Text));
                 Assert.Equal(DateTime.Today.AddDays(1), end.Value.Date);
                 var all = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt64(r.Cells["AID"].Value)).ToArray();
@@ -460,8 +454,8 @@ namespace IxraDex.Tests
             };
             using (var page = new UC_LogRecord())
             {
-                Field<TextBox>(page, "txt_Keyword").Text = tag;
-                Assert.True(SQLCommon.ExecuteDataTable((string)Call(page, "BuildQuerySql", true), MesWorkForm.ConnectionString, out DataTable log, out msg), msg);
+                Plant.Field<TextBox>(page, "txt_Keyword").Text = tag;
+                Assert.True(SQLCommon.ExecuteDataTable((string)Plant.Call(page, "BuildQuerySql", true), MesWorkForm.ConnectionString, out DataTable log, out msg), msg);
                 exports.Add(("运行日志", log));
             }
 

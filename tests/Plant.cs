@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
 using MySqlConnector;
@@ -69,6 +70,14 @@ namespace IxraDex.Tests
                 return dt;
             }
         }
+
+        /// <summary>A page's or form's private field, as its own handlers see it.</summary>
+        public static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        /// <summary>Calls a page's or form's private handler.</summary>
+        public static object Call(object o, string name, params object[] args) =>
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 
         public static string NewId(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
     }

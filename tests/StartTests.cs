@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using OpcBasic;
 using Xunit;
@@ -11,16 +10,12 @@ namespace IxraDex.Tests
 {
     public class StartTests
     {
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
         private static string TryLogin(Frm_Login login, string user, string pwd)
         {
-            Field<TextBox>(login, "txt_LoginID").Text = user;
-            Field<TextBox>(login, "txt_userPassword").Text = pwd;
-            typeof(Frm_Login).GetMethod("btn_Login_Click", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(login, new object[] { null, System.EventArgs.Empty });
-            return Field<Label>(login, "lbl_Msg").Text;
+            Plant.Field<TextBox>(login, "txt_LoginID").Text = user;
+            Plant.Field<TextBox>(login, "txt_userPassword").Text = pwd;
+            Plant.Call(login, "btn_Login_Click", null, EventArgs.Empty);
+            return Plant.Field<Label>(login, "lbl_Msg").Text;
         }
 
         [Fact]
@@ -41,7 +36,6 @@ namespace IxraDex.Tests
         public void UsersPage_AddedUserIsListedAndCanLogIn_EditAndDeleteTakeEffect()
         {
             string user = Plant.NewId("u");
-            var login = typeof(Frm_Login).GetMethod("User_Login", BindingFlags.NonPublic | BindingFlags.Instance);
             object[] args = { user, "pw1", null, null };
             Assert.True(SqlOperation.ExecuteStoredProcedure("用户管理_增加", new[] {
                 new SqlParameter("@用户名", user), new SqlParameter("@密码", "pw1"),
@@ -55,19 +49,19 @@ namespace IxraDex.Tests
             int id = Convert.ToInt32(dt.Rows[0]["ID"]);
             using (var form = new Frm_Login())
             {
-                Assert.True((bool)login.Invoke(form, args));
+                Assert.True((bool)Plant.Call(form, "User_Login", args));
                 Assert.Equal("张三", args[2]);
 
                 SqlOperation.ExecuteStoredProcedure("用户管理_编辑", new[] { new SqlParameter("@ID", id),
                     new SqlParameter("@用户名", user), new SqlParameter("@密码", "pw2"),
                     new SqlParameter("@姓名", "李四"), new SqlParameter("@权限", "管理员") }, out msg);
-                Assert.False((bool)login.Invoke(form, args));
+                Assert.False((bool)Plant.Call(form, "User_Login", args));
                 args[1] = "pw2";
-                Assert.True((bool)login.Invoke(form, args));
+                Assert.True((bool)Plant.Call(form, "User_Login", args));
                 Assert.Equal("管理员", args[3]);
 
                 SqlOperation.ExecuteStoredProcedure("用户管理_删除", new[] { new SqlParameter("@ID", id) }, out msg);
-                Assert.False((bool)login.Invoke(form, args));
+                Assert.False((bool)Plant.Call(form, "User_Login", args));
             }
         }
 
