@@ -23,7 +23,10 @@ namespace WebApi
             var config = new HttpSelfHostConfiguration(baseAddress);
             config.Routes.MapHttpRoute("DefaultApi", "api/{controller}/{action}/{id}", new { id = RouteParameter.Optional });
             var server = new HttpSelfHostServer(config);
-            server.OpenAsync().Wait();
+            // Under Mono an accept can finish before BeginAcceptChannel returns; the host then faults
+            // the open with a NullReferenceException although it already listens on the address.
+            try { server.OpenAsync().Wait(); }
+            catch (AggregateException e) when (e.InnerException is NullReferenceException) { }
             return server;
         }
     }
