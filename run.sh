@@ -6,12 +6,18 @@ cd "$(dirname "$0")"
 mode="${1:-start}"
 
 need=()
-for p in mono-complete mariadb-server xvfb fonts-wqy-microhei; do
+for p in mono-complete mariadb-server xvfb fonts-wqy-microhei locales; do
   dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
 if [ ${#need[@]} -gt 0 ]; then
   apt-get update -q
   DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
+fi
+# the programs run under zh_CN.UTF-8; without that locale Mono falls back to US-ASCII
+if ! locale -a | grep -qix 'zh_CN.utf8'; then
+  sed -i 's/^# *zh_CN.UTF-8 UTF-8/zh_CN.UTF-8 UTF-8/' /etc/locale.gen
+  grep -qx 'zh_CN.UTF-8 UTF-8' /etc/locale.gen || echo 'zh_CN.UTF-8 UTF-8' >> /etc/locale.gen
+  locale-gen >/dev/null
 fi
 
 mysqladmin ping >/dev/null 2>&1 || service mariadb start >/dev/null
