@@ -360,6 +360,9 @@ namespace IxraDex.Tests
                 using (var bmp = new Bitmap(chart.Width, chart.Height))
                     chart.DrawToBitmap(bmp, new Rectangle(0, 0, chart.Width, chart.Height));
 
+                // The export button lies inside its query bar, where the mouse reaches it.
+                Assert.InRange(Plant.Field<Button>(page, "btn_Export").Right, 0, Plant.Field<Panel>(page, "pnl_QueryBar").ClientSize.Width);
+
                 // A range without this model's data: the page says so and clears the figures and the chart.
                 Plant.Field<DateTimePicker>(page, "dtp_End").Value = DateTime.Today.AddDays(-1);
                 Assert.Equal(new[] { "查询范围内无数据" }, AnsweringMessages(() => Plant.Call(page, "btn_Analyze_Click", null, EventArgs.Empty)));

@@ -549,7 +549,7 @@ namespace IxraDex.Pages
             this.pnl_QueryBar.Controls.Add(this.txt_OrderNo); this.pnl_QueryBar.Controls.Add(this.txt_ModelNo);
             this.pnl_QueryBar.Controls.Add(this.dtp_End); this.pnl_QueryBar.Controls.Add(this.lbl_DateTo);
             this.pnl_QueryBar.Controls.Add(this.dtp_Start); this.pnl_QueryBar.Controls.Add(this.lbl_DateFrom);
-            this.pnl_QueryBar.Dock = DockStyle.Top; this.pnl_QueryBar.Height = 56;
+            this.pnl_QueryBar.Dock = DockStyle.Top; this.pnl_QueryBar.Size = new Size(1820, 56);
             this.pnl_QueryBar.Name = "pnl_QueryBar"; this.pnl_QueryBar.Padding = new Padding(16, 0, 16, 0);
 
             this.lbl_DateFrom.AutoSize = true; this.lbl_DateFrom.Font = new Font("微软雅黑", 10f);
