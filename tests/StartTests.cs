@@ -23,6 +23,11 @@ namespace IxraDex.Tests
         {
             using (var login = new Frm_Login())
             {
+                // The form opens with no password filled in: 登录 pressed as it stands is refused.
+                Plant.Call(login, "btn_Login_Click", null, EventArgs.Empty);
+                Assert.Equal("⚠ 登录失败，请检查用户名和密码", Plant.Field<Label>(login, "lbl_Msg").Text);
+                Assert.NotEqual(DialogResult.OK, login.DialogResult);
+
                 Assert.Equal("⚠ 用户名不能为空", TryLogin(login, " ", "admin"));
                 Assert.Equal("⚠ 登录失败，请检查用户名和密码", TryLogin(login, "admin", "wrong"));
                 Assert.NotEqual(DialogResult.OK, login.DialogResult);

@@ -101,6 +101,8 @@ namespace IxraDex
         {
             // 卡片圆角
             var panel = (System.Windows.Forms.Panel)sender;
+            // 卡片尺寸固定，圆角区域只设置一次：每次绘制都新建会泄漏句柄并再次触发重绘
+            if (panel.Region != null) return;
             int radius = 12;
             var rect = new System.Drawing.Rectangle(0, 0, panel.Width - 1, panel.Height - 1);
             using (var path = new System.Drawing.Drawing2D.GraphicsPath())
@@ -194,6 +196,13 @@ namespace IxraDex
             }
         }
 
+        /// <summary>Enter in the user box goes to its KeyDown, not to the form's AcceptButton.</summary>
+        private void txt_LoginID_PreviewKeyDown(object sender, System.Windows.Forms.PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyCode == System.Windows.Forms.Keys.Enter)
+                e.IsInputKey = true;
+        }
+
         private void txt_userPassword_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Enter)
@@ -279,6 +288,7 @@ namespace IxraDex
             txt_LoginID.TabIndex = 1;
             txt_LoginID.Text = "admin";
             txt_LoginID.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txt_LoginID_KeyDown);
+            txt_LoginID.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.txt_LoginID_PreviewKeyDown);
 
             // 密码标签
             lbl_Pwd.Font = new System.Drawing.Font("微软雅黑", 10F);
@@ -297,7 +307,6 @@ namespace IxraDex
             txt_userPassword.PasswordChar = '*';
             txt_userPassword.Size = new System.Drawing.Size(320, 29);
             txt_userPassword.TabIndex = 2;
-            txt_userPassword.Text = "admin";
             txt_userPassword.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txt_userPassword_KeyDown);
 
             // 登录按钮
