@@ -15,7 +15,16 @@ namespace IxraDex
         private readonly int _baudRate;
         private readonly StringBuilder _buffer = new StringBuilder(256);
         private readonly object _bufferLock = new object();
-        private Timer _flushTimer;
+        /// <summary>
+        /// Disconnect and the reopen take this lock, so only one thread closes or replaces the port
+        /// at a time.
+        /// </summary>
+        private readonly object _portLock = new object();
+        /// <summary>
+        /// A pool-thread timer: it is restarted from the serial event thread, which has no message
+        /// loop for a Forms timer.
+        /// </summary>
+        private System.Timers.Timer _flushTimer;
         /// <summary>
         /// Trailing text with no line ending is submitted once no new bytes have arrived for this
         /// long.
@@ -85,8 +94,8 @@ namespace IxraDex
                 // attached only once.
                 if (_flushTimer == null)
                 {
-                    _flushTimer = new Timer { Interval = FlushIntervalMs };
-                    _flushTimer.Tick += FlushTimer_Tick;
+                    _flushTimer = new System.Timers.Timer { Interval = FlushIntervalMs };
+                    _flushTimer.Elapsed += FlushTimer_Tick;
                 }
 
                 // 启动定时重连轮询（3秒一次检测是否掉线）
@@ -110,19 +119,22 @@ namespace IxraDex
 
         public void Disconnect()
         {
-            try
+            lock (_portLock)
             {
-                _reconnectTimer?.Stop();
-                _flushTimer?.Stop();
-                if (_serial != null)
+                try
                 {
-                    _serial.DataReceived -= Serial_DataReceived;
-                    if (_serial.IsOpen) _serial.Close();
-                    _serial.Dispose();
-                    _serial = null;
+                    _reconnectTimer?.Stop();
+                    _flushTimer?.Stop();
+                    if (_serial != null)
+                    {
+                        _serial.DataReceived -= Serial_DataReceived;
+                        if (_serial.IsOpen) _serial.Close();
+                        _serial.Dispose();
+                        _serial = null;
+                    }
                 }
+                catch { }
             }
-            catch { }
         }
 
         /// <summary>
@@ -145,6 +157,7 @@ namespace IxraDex
 
         private void Serial_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            bool failed = false;
             try
             {
                 try
@@ -197,20 +210,21 @@ namespace IxraDex
                 }
                 catch (Exception ex)
                 {
+                    failed = true;
                     // Only port I/O and closed-port errors trigger a reopen; any other exception
                     // is swallowed.
                     if (ex is System.IO.IOException || ex is InvalidOperationException)
                     {
                         Log?.Invoke($"[{OpName}] 扫码枪通信异常，尝试重连：{ex.Message}");
-                        // 自动重连：串口已关闭/断开时，触发一次重开尝试
-                        TryReopen();
+                        // 自动重连：串口已关闭/断开时，触发一次重开尝试（在线程池上，不在本端口的事件里关闭它）
+                        System.Threading.Tasks.Task.Run(() => TryReopen());
                     }
                 }
             }
             finally
             {
-                // 清空本次事件未读取的剩余字节
-                try { _serial?.DiscardInBuffer(); } catch { }
+                // 处理失败时清空本端口未读取的剩余字节；成功时余下的是新到的字节，留给下一次事件
+                if (failed) try { (sender as SerialPort)?.DiscardInBuffer(); } catch { }
             }
         }
 
@@ -245,8 +259,8 @@ namespace IxraDex
 
             LastBarcode = barcode;
             LastScanTime = now;
-            // Raised on the caller's thread: the serial event thread for line-ended codes, and the
-            // UI thread for flushed or manual codes.
+            // Raised on the caller's thread: the serial event thread for line-ended codes, a pool
+            // thread for flushed codes, and the UI thread for manual codes.
             BarcodeReceived?.Invoke(OpName, barcode);
         }
 
@@ -289,23 +303,28 @@ namespace IxraDex
                 bool exists = Array.Exists(now, p => string.Equals(p, ComPort, StringComparison.OrdinalIgnoreCase));
                 if (!exists) return;
 
-                if (_serial != null)
+                lock (_portLock)
                 {
-                    try { if (_serial.IsOpen) _serial.Close(); } catch { }
-                    try { _serial.Dispose(); } catch { }
-                }
+                    if (_serial != null)
+                    {
+                        try { if (_serial.IsOpen) _serial.Close(); } catch { }
+                        try { _serial.Dispose(); } catch { }
+                    }
+                    // Disconnect or Dispose has run: the port stays closed.
+                    else return;
 
-                _serial = new SerialPort
-                {
-                    PortName = ComPort,
-                    BaudRate = _baudRate,
-                    Parity = Parity.None,
-                    StopBits = StopBits.One,
-                    ReadTimeout = 1000,
-                    DtrEnable = true
-                };
-                _serial.DataReceived += Serial_DataReceived;
-                _serial.Open();
+                    _serial = new SerialPort
+                    {
+                        PortName = ComPort,
+                        BaudRate = _baudRate,
+                        Parity = Parity.None,
+                        StopBits = StopBits.One,
+                        ReadTimeout = 1000,
+                        DtrEnable = true
+                    };
+                    _serial.DataReceived += Serial_DataReceived;
+                    _serial.Open();
+                }
                 Log?.Invoke($"[{OpName}] 扫码枪自动重连成功 ({ComPort})");
             }
             catch (Exception ex)
