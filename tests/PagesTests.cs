@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -66,8 +65,9 @@ namespace IxraDex.Tests
         /// <summary>
         /// Runs a page action that shows message boxes, answers each with OK and returns their texts
         /// (Mono's MessageBoxForm keeps its text in msgbox_text; a WinForms timer still ticks in its modal loop).
+        /// An edit dialog titled <paramref name="dialog"/> is filled by <paramref name="fill"/> and closed with 确定.
         /// </summary>
-        private static List<string> AnsweringMessages(Action act)
+        private static List<string> AnsweringMessages(Action act, string dialog = null, Action<Form> fill = null)
         {
             var texts = new List<string>();
             var answered = new List<Form>();
@@ -78,7 +78,14 @@ namespace IxraDex.Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Except(answered).ToArray())
                     {
                         var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        if (text == null) continue;
+                        if (text == null)
+                        {
+                            if (f.Text != dialog) continue;
+                            answered.Add(f);
+                            fill(f);
+                            f.DialogResult = DialogResult.OK;
+                            continue;
+                        }
                         answered.Add(f);
                         texts.Add((string)text.GetValue(f));
                         f.DialogResult = DialogResult.OK;
@@ -88,6 +95,15 @@ namespace IxraDex.Tests
                 act();
             }
             return texts;
+        }
+
+        /// <summary>Runs a page action while the database refuses the program's connection (a wrong password); returns the messages.</summary>
+        private static List<string> WithDatabaseRefusing(Action act)
+        {
+            string conn = MesWorkForm.ConnectionString;
+            MesWorkForm.ConnectionString = conn + ";Password=wrong";
+            try { return AnsweringMessages(act); }
+            finally { MesWorkForm.ConnectionString = conn; }
         }
 
         /// <summary>The workpiece dialog's save, as UC_WorkpieceMgmt.ShowEditDialog builds it from the text boxes.</summary>
@@ -228,6 +244,27 @@ namespace IxraDex.Tests
             Assert.Equal(0, Paged("工具管理_分页查询", 1, 100, P("@工具名称", name)).items);
         }
 
+        [Fact]
+        public void ToolsPage_ARefusedSaveSaysWhy()
+        {
+            string name = Plant.NewId("钳-");
+            Assert.True(SaveToolLikePage(null, name, "", "1", DateTime.Now.ToString("yyyy-MM-dd"), "0", out string msg), msg);
+
+            using (var page = new UC_ToolMgmt())
+            using (Host(page))
+            {
+                Plant.Field<TextBox>(page, "txt_Search").Text = name;
+                Plant.Call(page, "btn_Search_Click", null, EventArgs.Empty);
+                Assert.Equal(1, Plant.Field<DataGridView>(page, "dgv_Data").Rows.Count);
+
+                // 修改 with a 校准值 that is not a number: the procedure refuses, and the page says why.
+                var texts = AnsweringMessages(() => Plant.Call(page, "btn_Edit_Click", null, EventArgs.Empty),
+                    "修改工具", dlg => dlg.Controls.OfType<TextBox>().ElementAt(2).Text = "abc");
+                Assert.Equal(new[] { "保存失败：校准值必须是数字" }, texts);
+            }
+            Assert.Equal(1m, Paged("工具管理_分页查询", 1, 100, P("@工具名称", name)).dt.Rows[0]["校准值"]);
+        }
+
         // ---------- paging and search rules (the management pages' list) ----------
 
         [Fact]
@@ -290,6 +327,14 @@ namespace IxraDex.Tests
             // Date ranges that leave today out find nothing.
             Assert.Equal(0, Paged("称重记录_分页查询", 1, 50, new[] { P("@发动机号", ""), P("@机型号", model) }.Concat(Range(DateTime.Today.AddDays(1), DateTime.Today.AddDays(2))).ToArray()).items);
             Assert.Equal(0, Paged("称重记录_分页查询", 1, 50, new[] { P("@发动机号", ""), P("@机型号", model) }.Concat(Range(DateTime.Today.AddDays(-7), DateTime.Today.AddDays(-1))).ToArray()).items);
+
+            // The page's 查询 while the database refuses the connection says that it failed.
+            using (var page = new UC_Report())
+            using (Host(page))
+            {
+                var texts = WithDatabaseRefusing(() => Plant.Call(page, "btn_Query_Click", null, EventArgs.Empty));
+                Assert.StartsWith("查询失败：", Assert.Single(texts));
+            }
         }
 
         // ---------- 4 过站记录 ----------
@@ -367,6 +412,7 @@ namespace IxraDex.Tests
                 Plant.Field<DateTimePicker>(page, "dtp_End").Value = DateTime.Today.AddDays(-1);
                 Assert.Equal(new[] { "查询范围内无数据" }, AnsweringMessages(() => Plant.Call(page, "btn_Analyze_Click", null, EventArgs.Empty)));
                 Assert.Equal(("最大值  —", "样本数  0"), (Stat("lbl_StatMax"), Stat("lbl_StatCount")));
+                Assert.Equal(0, grid.Rows.Count);
                 Assert.Empty(Plant.Field<System.Collections.IList>(page, "_chartData"));
             }
         }
@@ -376,8 +422,6 @@ namespace IxraDex.Tests
         [Fact]
         public void RunLog_QueriesByDatesTypeAndKeyword_ColoursRowsByType_AndRefreshResets()
         {
-            // The page writes its dates with {0:G}; the zh-CN form is the one the database reads.
-            Assert.Equal("zh-CN", CultureInfo.CurrentCulture.Name);
             string key = Plant.NewId("LOG-");
             B_DB_Opera.SaveLog_Request("OP10", Log_Type.ZK_Alarm, "", Log_FromAndTo.PLC, Log_FromAndTo.ZK, "急停 " + key, out long alarmAid);
             B_DB_Opera.SaveLog_Request("OP20", Log_Type.ZK_Tip, "", Log_FromAndTo.ZK, Log_FromAndTo.PLC, "提示 " + key, out long tipAid);
@@ -415,9 +459,12 @@ namespace IxraDex.Tests
                 Assert.Contains(tipAid, byStation);
                 Assert.DoesNotContain(alarmAid, byStation);
 
-                // A start after the entries, or an end before today, leaves them out.
+                // The start picker shows only the date: a start later today still takes in today's
+                // entries. A start tomorrow, or an end before today, leaves them out.
                 type.SelectedIndex = 0; keyword.Text = key;
-                start.Value = DateTime.Now.AddMinutes(1);
+                start.Value = DateTime.Today.AddHours(23).AddMinutes(59);
+                Assert.Equal(new[] { alarmAid, tipAid }, Query());
+                start.Value = DateTime.Today.AddDays(1);
                 Assert.Empty(Query());
                 start.Value = DateTime.Now.AddDays(-3); end.Value = DateTime.Today.AddDays(-1);
                 Assert.Empty(Query());

@@ -166,8 +166,8 @@ namespace IxraDex.Pages
 
             // 时间范围默认
             dtp_End.Value = DateTime.Now.AddDays(1);
-            // Default window runs from three days ago at the current time of day to the end of
-            // tomorrow. The end is cut at 23:59:59 in BuildQuerySql.
+            // Default window runs from the start of the day three days ago to the end of
+            // tomorrow. Both days are cut in BuildQuerySql.
             dtp_Start.Value = DateTime.Now.AddDays(-3);
 
             // 关键字提示
@@ -214,7 +214,7 @@ namespace IxraDex.Pages
                 string sql = BuildQuerySql();
                 DataTable dt = null;
                 string txt = "";
-                // The out text is not read. When dt is null, the previous rows and record count
+                // When dt is null, the error text is shown and the previous rows and record count
                 // stay on screen.
                 SQLCommon.ExecuteDataTable(sql, MesWorkForm.ConnectionString, out dt, out txt);
 
@@ -223,6 +223,11 @@ namespace IxraDex.Pages
                     // Assigning DataSource raises DataBindingComplete, which colours the rows.
                     dgv_Data.DataSource = dt;
                     lbl_RecordCount.Text = string.Format("共 {0} 条记录", dt.Rows.Count);
+                }
+                else
+                {
+                    MessageBox.Show("查询失败：" + txt, "错误",
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (Exception ex)
@@ -348,11 +353,11 @@ namespace IxraDex.Pages
             keyword = keyword.Replace("'", "''");
             type = type.Replace("'", "''");
 
-            // The start is written in "G" format under the current culture, keeping the picker's
-            // time of day. The end uses only the date plus 23:59:59, with a strict <. Example: end
-            // picker on the 6th gives < '…-06 23:59:59'.
-            string whereClause = string.Format(
-                " AND [请求时间] >= '{0:G}' AND [请求时间] < '{1:yyyy-MM-dd 23:59:59}'",
+            // The start is the picked date from midnight; the picker shows no time of day. The end
+            // uses only the date plus 23:59:59, with a strict <. Example: end picker on the 6th
+            // gives < '…-06 23:59:59'. Both are written the same under every culture.
+            string whereClause = string.Format(System.Globalization.CultureInfo.InvariantCulture,
+                " AND [请求时间] >= '{0:yyyy-MM-dd}' AND [请求时间] < '{1:yyyy-MM-dd 23:59:59}'",
                 startTime, endTime);
 
             if (!string.IsNullOrEmpty(keyword))

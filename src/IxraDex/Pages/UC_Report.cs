@@ -96,9 +96,12 @@ namespace IxraDex.Pages
 
                 SqlOperation.ExecuteStoredProcedure("称重记录_分页查询", parameters, out DataTable dt, out string err);
 
-                // When no table comes back, the grid keeps showing the rows it had before.
+                // When no table comes back, the error is shown and the grid keeps the rows it had
+                // before.
                 if (dt != null)
                     dgv_Data.DataSource = dt;
+                else
+                    MessageBox.Show("查询失败：" + err, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 _pager.UpdateState(pTotalOut, pPagesOut);
             }

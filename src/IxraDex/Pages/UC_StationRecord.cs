@@ -87,9 +87,10 @@ namespace IxraDex.Pages
                 };
 
                 SqlOperation.ExecuteStoredProcedure("过站记录_分页查询", parameters, out DataTable data, out string msg);
-                // When no table comes back, the grid keeps its previous rows, but the pager is
-                // still updated.
+                // When no table comes back, the error is shown and the grid keeps its previous
+                // rows, but the pager is still updated.
                 if (data != null) dgv_Data.DataSource = data;
+                else MessageBox.Show($"查询失败：{msg}", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _pager.UpdateState(outCount, outPages);
             }
             catch (Exception ex)

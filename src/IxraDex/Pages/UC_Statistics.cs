@@ -156,7 +156,7 @@ namespace IxraDex.Pages
             {
                 var paramOut0 = new SqlParameter("@PageCount", SqlDbType.Int) { Direction = ParameterDirection.Output };
                 var paramOut1 = new SqlParameter("@ItemCount", SqlDbType.Int) { Direction = ParameterDirection.Output };
-                // Page 1 with page size 9999 pulls the whole range in one call. The end bound is
+                // Page 1 with page size 9999999 pulls the whole range in one call. The end bound is
                 // the day after the picked date, so the chosen end day is covered.
                 var ps = new SqlParameter[]
                 {
@@ -166,7 +166,7 @@ namespace IxraDex.Pages
                     new SqlParameter("@开始时间", dtp_Start.Value.ToString("yyyy-MM-dd")),
                     new SqlParameter("@结束时间", dtp_End.Value.AddDays(1).ToString("yyyy-MM-dd")),
                     new SqlParameter("@PageCurrent", 1),
-                    new SqlParameter("@PageSize", 9999),
+                    new SqlParameter("@PageSize", 9999999),
                     paramOut0, paramOut1
                 };
 
@@ -184,8 +184,9 @@ namespace IxraDex.Pages
                 }
                 else
                 {
-                    // Clearing the chart data makes Paint show the empty-state hint instead of
-                    // stale points.
+                    // Clearing the grid and the chart data makes Paint show the empty-state hint
+                    // instead of stale points, and export sees no rows.
+                    dgv_Data.DataSource = dt;
                     _chartData.Clear();
                     ClearStatLabels();
                     pnl_Chart.Invalidate();

@@ -95,8 +95,9 @@ namespace IxraDex.Pages
                 // A missing ID becomes 0. Text that is not a number throws and is reported by the
                 // catch below.
                 SqlParameter[] p = { new SqlParameter("@ID", int.Parse(dgv_Data.CurrentRow.Cells["ID"]?.Value?.ToString() ?? "0")) };
-                SqlOperation.ExecuteStoredProcedure("工具管理_删除", p, out msg);
-                LoadData();
+                if (!SqlOperation.ExecuteStoredProcedure("工具管理_删除", p, out msg)) MessageBox.Show("删除失败：" + msg);
+                // The list is reloaded with the keyword still in the search box.
+                LoadData(CrudHelper.GetSearchKeyword(txt_Search, SEARCH_HINT));
             }
             catch (Exception ex) { MessageBox.Show("删除失败：" + ex.Message); }
         }
@@ -136,8 +137,9 @@ namespace IxraDex.Pages
                         // Only the edit procedure gets @ID, and it goes first.
                         if (isEdit) ps.Insert(0, new SqlParameter("@ID", int.Parse(row.Cells["ID"]?.Value?.ToString() ?? "0")));
                         string msg;
-                        SqlOperation.ExecuteStoredProcedure(sp, ps.ToArray(), out msg);
-                        LoadData();
+                        // A refused save (a 校准值 that is not a number, say) shows the procedure's message.
+                        if (!SqlOperation.ExecuteStoredProcedure(sp, ps.ToArray(), out msg)) MessageBox.Show("保存失败：" + msg);
+                        LoadData(CrudHelper.GetSearchKeyword(txt_Search, SEARCH_HINT));
                     }
                     catch (Exception ex) { MessageBox.Show("保存失败：" + ex.Message); }
                 }

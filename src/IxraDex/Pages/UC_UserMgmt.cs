@@ -88,8 +88,8 @@ namespace IxraDex.Pages
             {
                 string msg;
                 SqlParameter[] p = { new SqlParameter("@ID", int.Parse(dgv_Data.CurrentRow.Cells["ID"]?.Value?.ToString() ?? "0")) };
-                SqlOperation.ExecuteStoredProcedure("用户管理_删除", p, out msg);
-                LoadData();
+                if (!SqlOperation.ExecuteStoredProcedure("用户管理_删除", p, out msg)) MessageBox.Show("删除失败：" + msg);
+                LoadData(CrudHelper.GetSearchKeyword(txt_Search, SEARCH_HINT));
             }
             catch (Exception ex) { MessageBox.Show("删除失败：" + ex.Message); }
         }
@@ -132,7 +132,7 @@ namespace IxraDex.Pages
                         string msg;
                         // The procedure refuses a 用户名 that is already taken; its message is shown.
                         if (!SqlOperation.ExecuteStoredProcedure(sp, ps.ToArray(), out msg)) MessageBox.Show("保存失败：" + msg);
-                        LoadData();
+                        LoadData(CrudHelper.GetSearchKeyword(txt_Search, SEARCH_HINT));
                     }
                     catch (Exception ex) { MessageBox.Show("保存失败：" + ex.Message); }
                 }

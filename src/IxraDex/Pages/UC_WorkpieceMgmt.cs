@@ -83,7 +83,7 @@ namespace IxraDex.Pages
             if (dgv_Data.CurrentRow == null) { MessageBox.Show("请先选择一条记录", "提示"); return; }
             var 名 = dgv_Data.CurrentRow.Cells["机型号"]?.Value?.ToString() ?? "";
             if (MessageBox.Show($"确认删除工件「{名}」？", "确认删除", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
-            { try { SqlOperation.ExecuteStoredProcedure("工件管理_删除", new[]{ new SqlParameter("@ID", int.Parse(dgv_Data.CurrentRow.Cells["ID"]?.Value?.ToString() ?? "0")) }, out string _); LoadData(""); } catch (Exception ex) { MessageBox.Show("删除失败：" + ex.Message); } }
+            { try { if (!SqlOperation.ExecuteStoredProcedure("工件管理_删除", new[]{ new SqlParameter("@ID", int.Parse(dgv_Data.CurrentRow.Cells["ID"]?.Value?.ToString() ?? "0")) }, out string msg)) MessageBox.Show("删除失败：" + msg); LoadData(CrudHelper.GetSearchKeyword(txt_Search, SEARCH_HINT)); } catch (Exception ex) { MessageBox.Show("删除失败：" + ex.Message); } }
         }
         private void btn_Refresh_Click(object sender, EventArgs e) { _pager.ResetPage(); LoadData(""); }
         /// <summary>
@@ -125,8 +125,9 @@ namespace IxraDex.Pages
                         // Only the edit procedure takes @ID, and it takes it as the first
                         // parameter.
                         if (isEdit) p.Insert(0, new SqlParameter("@ID", int.Parse(row.Cells["ID"]?.Value?.ToString() ?? "0")));
-                        SqlOperation.ExecuteStoredProcedure(proc, p.ToArray(), out string _);
-                        LoadData("");
+                        // A refused save (a 机型号 already taken, say) shows the procedure's message.
+                        if (!SqlOperation.ExecuteStoredProcedure(proc, p.ToArray(), out string msg)) MessageBox.Show("保存失败：" + msg);
+                        LoadData(CrudHelper.GetSearchKeyword(txt_Search, SEARCH_HINT));
                     } catch (Exception ex) { MessageBox.Show("保存失败：" + ex.Message); }
                 }
             }
