@@ -372,8 +372,9 @@ namespace IxraDex
             }
             OnStart();
             InitializeComponent();
-            // Background threads in this class write control text and colours directly. This turns
-            // off the check that would otherwise throw on those writes.
+            // Some helpers (ShowSignal, the weighing page's UpdateSignal and UpdateAuxInfo) write
+            // control text and colours without marshalling. This turns off the check that would
+            // otherwise throw when a background thread calls them.
             System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
             this.IsMdiContainer = false;
             LoadWindowIcon();
@@ -615,16 +616,21 @@ namespace IxraDex
                 try
                 {
                     B_DB_Opera.Query_AlarmData(Curr_Station, out int num, out string detail);
-                    if (num > 0)
+                    // The bar is changed on the UI thread; before the window has a handle this
+                    // throws and the next second tries again.
+                    BeginInvoke(new Action(() =>
                     {
-                        label_Alarm.Text = $"({num})    {detail}";
-                        panel_Alarm.BackColor = Color.Red;
-                    }
-                    else
-                    {
-                        label_Alarm.Text = "";
-                        panel_Alarm.BackColor = Color.FromArgb(30, 58, 95);
-                    }
+                        if (num > 0)
+                        {
+                            label_Alarm.Text = $"({num})    {detail}";
+                            panel_Alarm.BackColor = Color.Red;
+                        }
+                        else
+                        {
+                            label_Alarm.Text = "";
+                            panel_Alarm.BackColor = Color.FromArgb(30, 58, 95);
+                        }
+                    }));
 
                 }
                 catch (Exception) { }
@@ -798,7 +804,7 @@ namespace IxraDex
                         break;
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex) { WriteLog_Info("MIS_Funtion", "信号处理异常：" + ex.Message, ex); }
         }
 
         /// <summary>将 opName 映射为称重类型（地面/空中放油前/空中放油后）</summary>
@@ -1164,7 +1170,9 @@ namespace IxraDex
                 state.IsSegmentEnded = true;
                 WeighingPage?.AppendLog($"[{opName}] 实时重量曲线采集结束，段ID={state.SegmentId}");
             }
-            _curveCollectors.TryRemove(opName, out _);
+            // Only this state is removed: a new arrival may already have put its own collector here.
+            ((ICollection<KeyValuePair<string, CurveCollectorState>>)_curveCollectors).Remove(
+                new KeyValuePair<string, CurveCollectorState>(opName, state));
         }
 
         private void CurveCollector_Flush(CurveCollectorState state)

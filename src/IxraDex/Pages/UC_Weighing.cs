@@ -250,7 +250,8 @@ namespace IxraDex.Pages
             valueLabel.Location = new Point(34, 20);
             // For a 645-wide, 128-high card this gives a 523 x 88 value area.
             valueLabel.Size = new Size(Math.Max(150, width - 122), height - 40);
-            valueLabel.Text = "0.00";
+            // Each layout pass keeps the weight on show; only blank text becomes "0.00".
+            valueLabel.Text = NormalizeMetricValue(valueLabel.Text);
             valueLabel.TextAlign = ContentAlignment.MiddleCenter;
             if (valueLabel.Parent != panel)
                 panel.Controls.Add(valueLabel);
@@ -920,6 +921,8 @@ namespace IxraDex.Pages
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null)) components.Dispose();
+            // Polling stops with the page.
+            if (disposing) _tmrPLC?.Dispose();
             base.Dispose(disposing);
         }
 
