@@ -839,8 +839,8 @@ namespace IxraDex
                 // If the model has no parameters, the request is rejected with code 3 and nothing
                 // is written for 66, so the PLC never gets a ready signal.
                 if (!B_DB_Opera.QueryWorkpieceByModel(model,
-                        out decimal batchSize, out decimal threshold,
-                        out decimal initOil, out decimal upperLimit, out decimal lowerLimit))
+                        out decimal addOilQty, out decimal extractOilQty,
+                        out decimal density, out decimal upperLimit, out decimal lowerLimit))
                 {
                     WritePLC_IF(112, opName, 3);
                     B_DB_Opera.SaveLog_Response($"【{opName}】工件管理中未找到机型[{model}]的参数，发动机={engineNo}", requestID);
@@ -848,20 +848,19 @@ namespace IxraDex
                     return;
                 }
 
-                WeighingPage?.UpdateOilInfo(stationIdx, batchSize, threshold, initOil, 0m, 0m);
+                WeighingPage?.UpdateOilInfo(stationIdx, addOilQty, extractOilQty, density, 0m, 0m);
 
                 string type = GetWeighingType(opName);
 
                 // 统一写入过站记录
                 B_DB_Opera.InsertStationRecord(engineNo, model, workOrder, pallet,
-                    opName, type, batchSize, threshold, initOil, Curr_UserName);
+                    opName, type, addOilQty, extractOilQty, density, Curr_UserName);
 
                 if (type == "放油后")
                 {
                     // 放油后：需要查到放油前记录才可进站
                     if (!B_DB_Opera.QueryWeighingBeforeOil(engineNo,
-                            out long beforeId, out decimal weightBefore, out decimal oilBatchSize,
-                            out decimal upper, out decimal lower))
+                            out _, out decimal weightBefore, out _, out _, out _))
                     {
                         WritePLC_IF(112, opName, 3);
                         B_DB_Opera.SaveLog_Response($"【{opName}】未找到发动机[{engineNo}]的空中称重记录", requestID);
@@ -876,7 +875,7 @@ namespace IxraDex
                     // 地面 / 空中放油前：直接插入称重记录
                     string dbType = type == "地面" ? "地面" : "空中";
                     B_DB_Opera.InsertWeighingRecord(opName, dbType, engineNo, model, workOrder, pallet,
-                        0m, 0m, batchSize, threshold, initOil, upperLimit, lowerLimit, 0m, 0m, 0, 0m,
+                        0m, 0m, addOilQty, extractOilQty, density, upperLimit, lowerLimit, 0m, 0m, 0, 0m,
                         opName, Curr_UserName, 0);
                     B_DB_Opera.SaveLog_Response(
                         $"【{opName}】{type}准备完成，发动机={engineNo}，机型={model}，残油量范围={lowerLimit:F4}-{upperLimit:F4}L",
@@ -918,7 +917,7 @@ namespace IxraDex
                 if (type == "地面")
                 {
                     B_DB_Opera.QueryLatestRecord(opName, engineNo,
-                        out long groundId, out decimal batchSizeGround, out decimal initOilGround, out decimal deductGround, out decimal densityGround);
+                        out long groundId, out _, out decimal initOilGround, out decimal deductGround, out decimal densityGround);
                     weighingRecordId = groundId;
 
                     // Oil volume is weight divided by density, and residual oil is initial oil
@@ -939,7 +938,7 @@ namespace IxraDex
                 else if (type == "放油前")
                 {
                     B_DB_Opera.QueryLatestRecord(opName, engineNo,
-                        out long beforeId, out decimal batchSizeBefore, out decimal initOilBefore, out decimal upperBefore, out decimal lowerBefore);
+                        out long beforeId, out _, out _, out _, out _);
                     weighingRecordId = beforeId;
 
                     B_DB_Opera.UpdateWeighingComplete(beforeId, "空中放油前", opName, weight, 0m, 0m, rateValue,
