@@ -156,7 +156,6 @@ namespace IxraDex
         {
             PlcStateEvetnArgs plcState = (PlcStateEvetnArgs)e;
             string ip = plcState.IP.ToString();
-            object tooDeep = plcState.OnLine;
         }
         #endregion
 
@@ -178,14 +177,12 @@ namespace IxraDex
             // Rebuilt on each start from the enabled device rows, in sheet order.
             StationOpNames = new List<string>();
             StationDisplayNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            int idx = 1;
             foreach (DataRow row in dtDevice.Rows)
             {
                 string opName  = row["工位号"].ToString().Trim();
                 string plcType = row["数据来源"].ToString().Trim();
                 StationOpNames.Add(opName);
                 StationDisplayNames[opName] = $"{opName}-{plcType}";
-                idx++;
             }
 
             // Any load error text ends the process at once, so nothing after this runs with a
@@ -240,7 +237,6 @@ namespace IxraDex
                 string plcType = devRow["数据来源"].ToString().Trim();
                 string ip      = devRow["设备IP"].ToString().Trim();
                 string dbName  = devRow["DB"].ToString().Trim();
-                string db      = dbName;
 
                 foreach (DataRow sigRow in tagOrigin.Rows)
                 {
@@ -252,7 +248,7 @@ namespace IxraDex
                     newRow["工位号"]   = opName;
                     newRow["数据来源"] = plcType;
                     newRow["IP"]       = ip;
-                    newRow["DBName"]   = db;
+                    newRow["DBName"]   = dbName;
                     dtTag.Rows.Add(newRow);
                 }
             }
@@ -265,7 +261,7 @@ namespace IxraDex
         {
             // Each change is handled on a pool thread, so changes for the same station can run at
             // the same time and in any order.
-            System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(MIS_Funtion), e);
+            System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(MIS_Function), e);
         }
         /// <summary>PLC连接状态变化回调</summary>
         public override void PlcStateEvent(object sender, PlcStateEvetnArgs eState)
@@ -316,13 +312,13 @@ namespace IxraDex
 
         #region 公有方法
         /// <summary>带配置判断的PLC写入（受IsAllowWrite控制）</summary>
-        public static void WritePLC_IF(int tagTypeCodeID, string ststionName, object value)
+        public static void WritePLC_IF(int tagTypeCodeID, string stationName, object value)
         {
             // When IsAllowWrite is not 1, writes are dropped without error, including handshake
             // and result signals.
             if (IsAllowWrite == 1)
             {
-                PlcLinkForm.WritePLC(tagTypeCodeID, ststionName, value);
+                PlcLinkForm.WritePLC(tagTypeCodeID, stationName, value);
             }
         }
 
@@ -362,8 +358,7 @@ namespace IxraDex
             // The login comes before OnStart and InitializeComponent, and cancelling it ends the
             // process before any signal is loaded.
             Frm_Login loginForm = new Frm_Login();
-            DialogResult loginIfOrNot = loginForm.ShowDialog();
-            if (loginIfOrNot == DialogResult.OK)
+            if (loginForm.ShowDialog() == DialogResult.OK)
             { }
             else
             {
@@ -701,7 +696,7 @@ namespace IxraDex
 
         #region 功能逻辑
         /// <summary>OPC值变化事件回调（OnTagDataOnChange）</summary>
-        private void MIS_Funtion(object e)
+        private void MIS_Function(object e)
         {
             try
             {
@@ -804,7 +799,7 @@ namespace IxraDex
                         break;
                 }
             }
-            catch (Exception ex) { WriteLog_Info("MIS_Funtion", "信号处理异常：" + ex.Message, ex); }
+            catch (Exception ex) { WriteLog_Info("MIS_Function", "信号处理异常：" + ex.Message, ex); }
         }
 
         /// <summary>将 opName 映射为称重类型（地面/空中放油前/空中放油后）</summary>
