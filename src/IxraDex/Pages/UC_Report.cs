@@ -80,7 +80,7 @@ namespace IxraDex.Pages
         {
             try
             {
-                var (pTotalOut, pPagesOut) = PagerBar.CreateOutputParams();
+                var (pPagesOut, pTotalOut) = PagerBar.CreateOutputParams();
 
                 var parameters = new SqlParameter[]
                 {
@@ -90,8 +90,8 @@ namespace IxraDex.Pages
                     new SqlParameter("@结束时间", dtp_End.Value.AddDays(1).ToString("yyyy-MM-dd")),
                     new SqlParameter("@PageCurrent", _pager.CurrentPage),
                     new SqlParameter("@PageSize", _pager.PageSize),
-                    pTotalOut,
-                    pPagesOut
+                    pPagesOut,
+                    pTotalOut
                 };
 
                 SqlOperation.ExecuteStoredProcedure("称重记录_分页查询", parameters, out DataTable dt, out string err);
@@ -103,7 +103,7 @@ namespace IxraDex.Pages
                 else
                     MessageBox.Show("查询失败：" + err, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
-                _pager.UpdateState(pTotalOut, pPagesOut);
+                _pager.UpdateState(pPagesOut, pTotalOut);
             }
             catch (Exception ex)
             {
@@ -134,7 +134,7 @@ namespace IxraDex.Pages
                 {
                     try
                     {
-                        var (pTotalOut, pPagesOut) = PagerBar.CreateOutputParams();
+                        var (pPagesOut, pTotalOut) = PagerBar.CreateOutputParams();
 
                         var parameters = new SqlParameter[]
                         {
@@ -144,8 +144,8 @@ namespace IxraDex.Pages
                             new SqlParameter("@结束时间", dtp_End.Value.AddDays(1).ToString("yyyy-MM-dd")),
                             new SqlParameter("@PageCurrent", 1),
                             new SqlParameter("@PageSize", 9999999),
-                            pTotalOut,
-                            pPagesOut
+                            pPagesOut,
+                            pTotalOut
                         };
 
                         SqlOperation.ExecuteStoredProcedure("称重记录_分页查询", parameters, out DataTable dt, out string err);

@@ -71,7 +71,7 @@ namespace IxraDex.Pages
             {
                 // A SqlParameter can belong to only one parameter collection, so every query
                 // builds a fresh output pair.
-                var (outCount, outPages) = PagerBar.CreateOutputParams();
+                var (outPages, outCount) = PagerBar.CreateOutputParams();
                 // The end date is sent as the following day, so records from the whole picked end
                 // day fall inside the range.
                 var parameters = new SqlParameter[]
@@ -82,8 +82,8 @@ namespace IxraDex.Pages
                     new SqlParameter("@结束时间", dtp_End.Value.AddDays(1).ToString("yyyy-MM-dd")),
                     new SqlParameter("@PageCurrent", _pager.CurrentPage),
                     new SqlParameter("@PageSize", _pager.PageSize),
-                    outCount,
                     outPages,
+                    outCount,
                 };
 
                 SqlOperation.ExecuteStoredProcedure("过站记录_分页查询", parameters, out DataTable data, out string msg);
@@ -91,7 +91,7 @@ namespace IxraDex.Pages
                 // rows, but the pager is still updated.
                 if (data != null) dgv_Data.DataSource = data;
                 else MessageBox.Show($"查询失败：{msg}", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                _pager.UpdateState(outCount, outPages);
+                _pager.UpdateState(outPages, outCount);
             }
             catch (Exception ex)
             {
@@ -118,7 +118,7 @@ namespace IxraDex.Pages
                 try
                 {
                     // 查询全量数据（不分页）
-                    var (outCount, outPages) = PagerBar.CreateOutputParams();
+                    var (outPages, outCount) = PagerBar.CreateOutputParams();
                     // Page 1 with a page size of 9999999 fetches the full result in one call.
                     // Anything beyond that many rows is left out.
                     var parameters = new SqlParameter[]
@@ -129,8 +129,8 @@ namespace IxraDex.Pages
                         new SqlParameter("@结束时间", dtp_End.Value.AddDays(1).ToString("yyyy-MM-dd")),
                         new SqlParameter("@PageCurrent", 1),
                         new SqlParameter("@PageSize", 9999999),
-                        outCount,
                         outPages,
+                        outCount,
                     };
 
                     SqlOperation.ExecuteStoredProcedure("过站记录_分页查询", parameters, out DataTable allData, out string msg);

@@ -51,19 +51,19 @@ namespace IxraDex.Pages
             {
                 // Both output parameters go into the call, so UpdateState can read the totals the
                 // procedure wrote into them.
-                var (pTotal, pTotalPage) = PagerBar.CreateOutputParams();
+                var (pTotalPage, pTotal) = PagerBar.CreateOutputParams();
                 SqlParameter[] p = {
                     new SqlParameter("@工具名称", keyword ?? ""),
                     new SqlParameter("@PageCurrent", _pager.CurrentPage),
                     new SqlParameter("@PageSize", _pager.PageSize),
-                    pTotal, pTotalPage
+                    pTotalPage, pTotal
                 };
                 DataTable dt;
                 string msg;
                 SqlOperation.ExecuteStoredProcedure("工具管理_分页查询", p, out dt, out msg);
                 // A null table leaves the grid showing its previous rows.
                 if (dt != null) dgv_Data.DataSource = dt;
-                _pager.UpdateState(pTotal, pTotalPage);
+                _pager.UpdateState(pTotalPage, pTotal);
             }
             catch (Exception ex) { MessageBox.Show("查询失败：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
@@ -152,12 +152,12 @@ namespace IxraDex.Pages
                 () =>
                 {
                     string keyword = CrudHelper.GetSearchKeyword(txt_Search, SEARCH_HINT);
-                    var (pTotal, pTotalPage) = PagerBar.CreateOutputParams();
+                    var (pTotalPage, pTotal) = PagerBar.CreateOutputParams();
                     SqlParameter[] p = {
                         new SqlParameter("@工具名称", keyword),
                         new SqlParameter("@PageCurrent", 1),
                         new SqlParameter("@PageSize", 9999999),
-                        pTotal, pTotalPage
+                        pTotalPage, pTotal
                     };
                     SqlOperation.ExecuteStoredProcedure("工具管理_分页查询", p, out DataTable dt, out string msg);
                     return dt;

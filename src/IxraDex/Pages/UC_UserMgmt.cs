@@ -46,19 +46,19 @@ namespace IxraDex.Pages
             try
             {
                 // The output parameters go into the call so UpdateState can read the totals.
-                var (pTotal, pTotalPage) = PagerBar.CreateOutputParams();
+                var (pTotalPage, pTotal) = PagerBar.CreateOutputParams();
                 SqlParameter[] p = {
                     new SqlParameter("@用户名", keyword ?? ""),
                     new SqlParameter("@PageCurrent", _pager.CurrentPage),
                     new SqlParameter("@PageSize", _pager.PageSize),
-                    pTotal, pTotalPage
+                    pTotalPage, pTotal
                 };
                 DataTable dt;
                 string msg;
                 SqlOperation.ExecuteStoredProcedure("用户管理_分页查询", p, out dt, out msg);
                 // A null table leaves the grid showing its previous rows.
                 if (dt != null) dgv_Data.DataSource = dt;
-                _pager.UpdateState(pTotal, pTotalPage);
+                _pager.UpdateState(pTotalPage, pTotal);
             }
             catch (Exception ex) { MessageBox.Show("查询失败：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
@@ -145,12 +145,12 @@ namespace IxraDex.Pages
                 () =>
                 {
                     string keyword = CrudHelper.GetSearchKeyword(txt_Search, SEARCH_HINT);
-                    var (pTotal, pTotalPage) = PagerBar.CreateOutputParams();
+                    var (pTotalPage, pTotal) = PagerBar.CreateOutputParams();
                     SqlParameter[] p = {
                         new SqlParameter("@用户名", keyword),
                         new SqlParameter("@PageCurrent", 1),
                         new SqlParameter("@PageSize", 9999999),
-                        pTotal, pTotalPage
+                        pTotalPage, pTotal
                     };
                     SqlOperation.ExecuteStoredProcedure("用户管理_分页查询", p, out DataTable dt, out string msg);
                     // The grid hides the password, and so does the file.
