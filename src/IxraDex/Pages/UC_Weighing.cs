@@ -94,19 +94,19 @@ namespace IxraDex.Pages
                     lbl_S2_OrderLabel, lbl_S2_OrderVal, lbl_S2_PalletLabel, lbl_S2_PalletVal);
 
                 LayoutStationMetricCards(
-                    pnl_Station1, pnl_S1_WeightBox, label1, lbl_S1_Weight, lbl_S1_WeightUnit,
-                    pnl_S1_WaterBox, lbl_S1_WaterTitle, lbl_S1_Info1, lbl_S1_WaterUnit,
+                    pnl_Station1, pnl_S1_WeightBox, lbl_S1_WeightTitle, lbl_S1_Weight, lbl_S1_WeightUnit,
+                    pnl_S1_WaterBox, lbl_S1_WaterTitle, lbl_S1_WaterVal, lbl_S1_WaterUnit,
                     pnl_S1_MetricBox, pnl_S1_DensityBox, lbl_S1_DensityTitle, lbl_S1_DensityVal, lbl_S1_DensityUnit,
-                    pnl_S1_AddOilBox, lbl_S1_AddOilTitle, lbl_S1_Info2, lbl_S1_AddOilUnit,
+                    pnl_S1_AddOilBox, lbl_S1_AddOilTitle, lbl_S1_AddOilVal, lbl_S1_AddOilUnit,
                     pnl_S1_ExtractOilBox, lbl_S1_ExtractOilTitle, lbl_S1_ExtractOilVal, lbl_S1_ExtractOilUnit,
                     pnl_S1_OilReleaseBox, lbl_S1_OilReleaseTitle, lbl_S1_OilReleaseVal, lbl_S1_OilReleaseUnit,
                     pnl_S1_ResidualOilBox, lbl_S1_ResidualOilTitle, lbl_S1_ResidualOilVal, lbl_S1_ResidualOilUnit,
                     pnl_S1_QualityBox, lbl_S1_QualityTitle, lbl_S1_QualityVal);
                 LayoutStationMetricCards(
                     pnl_Station2, pnl_S2_WeightBox, lbl_S2_WeightTitle, lbl_S2_Weight, lbl_S2_WeightUnit,
-                    pnl_S2_WaterBox, lbl_S2_WaterTitle, lbl_S2_Info1, lbl_S2_WaterUnit,
+                    pnl_S2_WaterBox, lbl_S2_WaterTitle, lbl_S2_WaterVal, lbl_S2_WaterUnit,
                     pnl_S2_MetricBox, pnl_S2_DensityBox, lbl_S2_DensityTitle, lbl_S2_DensityVal, lbl_S2_DensityUnit,
-                    pnl_S2_AddOilBox, lbl_S2_AddOilTitle, lbl_S2_Info2, lbl_S2_AddOilUnit,
+                    pnl_S2_AddOilBox, lbl_S2_AddOilTitle, lbl_S2_AddOilVal, lbl_S2_AddOilUnit,
                     pnl_S2_ExtractOilBox, lbl_S2_ExtractOilTitle, lbl_S2_ExtractOilVal, lbl_S2_ExtractOilUnit,
                     pnl_S2_OilReleaseBox, lbl_S2_OilReleaseTitle, lbl_S2_OilReleaseVal, lbl_S2_OilReleaseUnit,
                     pnl_S2_ResidualOilBox, lbl_S2_ResidualOilTitle, lbl_S2_ResidualOilVal, lbl_S2_ResidualOilUnit,
@@ -460,8 +460,8 @@ namespace IxraDex.Pages
             // Only station 2 is rearranged here, so that its designer preview matches station 1's
             // designer layout.
             MirrorDesignerStationLayout(
-                pnl_Station2, pnl_S2_WeightBox, lbl_S2_WeightTitle, lbl_S2_Weight, lbl_S2_WeightUnit, lbl_S2_Info1,
-                pnl_S2_MetricBox, lbl_S2_DensityVal, lbl_S2_Info2, lbl_S2_ExtractOilVal,
+                pnl_Station2, pnl_S2_WeightBox, lbl_S2_WeightTitle, lbl_S2_Weight, lbl_S2_WeightUnit, lbl_S2_WaterVal,
+                pnl_S2_MetricBox, lbl_S2_DensityVal, lbl_S2_AddOilVal, lbl_S2_ExtractOilVal,
                 lbl_S2_OilReleaseVal, lbl_S2_ResidualOilVal, lbl_S2_QualityVal, lbl_S2_AlarmLabel, lbl_S2_AlarmVal);
         }
 
@@ -592,9 +592,9 @@ namespace IxraDex.Pages
             try
             {
                 if (!string.IsNullOrEmpty(_op1))
-                    PollStation(1, _op1, _s1Signals, lbl_S1_Weight, lbl_S1_Info1, lbl_S1_Info2, lbl_S1_PalletVal, lbl_S1_AlarmVal);
+                    PollStation(1, _op1, _s1Signals, lbl_S1_Weight, lbl_S1_WaterVal, lbl_S1_AddOilVal, lbl_S1_PalletVal, lbl_S1_AlarmVal);
                 if (!string.IsNullOrEmpty(_op2))
-                    PollStation(2, _op2, _s2Signals, lbl_S2_Weight, lbl_S2_Info1, lbl_S2_Info2, lbl_S2_PalletVal, lbl_S2_AlarmVal);
+                    PollStation(2, _op2, _s2Signals, lbl_S2_Weight, lbl_S2_WaterVal, lbl_S2_AddOilVal, lbl_S2_PalletVal, lbl_S2_AlarmVal);
             }
             catch { }
         }
@@ -666,7 +666,7 @@ namespace IxraDex.Pages
                 try
                 {
                     object wVal = PlcLinkForm.ReadPLC(100180, opName);
-                    // lblWater is the water card's value label, Info1.
+                    // lblWater is the water card's value label.
                     if (wVal != null) lblWater.Text = Convert.ToDouble(wVal).ToString("F2");
                 }
                 catch { }
@@ -770,7 +770,7 @@ namespace IxraDex.Pages
             {
                 if (station == 1)
                 {
-                    lbl_S1_Info2.Text = addOilQty.ToString("F2");
+                    lbl_S1_AddOilVal.Text = addOilQty.ToString("F2");
                     lbl_S1_ExtractOilVal.Text = extractOilQty.ToString("F2");
                     // Density shows four decimals, for example 0.885m becomes "0.8850". The other
                     // quantities show two.
@@ -780,7 +780,7 @@ namespace IxraDex.Pages
                 }
                 else
                 {
-                    lbl_S2_Info2.Text = addOilQty.ToString("F2");
+                    lbl_S2_AddOilVal.Text = addOilQty.ToString("F2");
                     lbl_S2_ExtractOilVal.Text = extractOilQty.ToString("F2");
                     lbl_S2_DensityVal.Text = density.ToString("F4");
                     lbl_S2_OilReleaseVal.Text = oilReleaseQty.ToString("F2");
@@ -814,20 +814,20 @@ namespace IxraDex.Pages
         }
 
         /// <summary>
-        /// info1 lands in the water value and info2 in the add-oil value. Null becomes empty. There
+        /// water lands in the water value and addOil in the add-oil value. Null becomes empty. There
         /// is no Invoke here, so call it on the UI thread.
         /// </summary>
-        public void UpdateAuxInfo(int station, string info1, string info2)
+        public void UpdateAuxInfo(int station, string water, string addOil)
         {
             if (station == 1)
             {
-                lbl_S1_Info1.Text = info1 ?? "";
-                lbl_S1_Info2.Text = info2 ?? "";
+                lbl_S1_WaterVal.Text = water ?? "";
+                lbl_S1_AddOilVal.Text = addOil ?? "";
             }
             else
             {
-                lbl_S2_Info1.Text = info1 ?? "";
-                lbl_S2_Info2.Text = info2 ?? "";
+                lbl_S2_WaterVal.Text = water ?? "";
+                lbl_S2_AddOilVal.Text = addOil ?? "";
             }
         }
 
@@ -883,7 +883,7 @@ namespace IxraDex.Pages
         private Label lbl_S1_ResidualOilTitle, lbl_S1_ResidualOilUnit;
         private Panel pnl_S1_QualityBox;
         private Label lbl_S1_QualityTitle;
-        private Label lbl_S1_Info1, lbl_S1_Info2;
+        private Label lbl_S1_WaterVal, lbl_S1_AddOilVal;
         private Label lbl_S1_ExtractOilVal, lbl_S1_DensityVal;
         private Label lbl_S1_OilReleaseVal, lbl_S1_ResidualOilVal, lbl_S1_QualityVal;
         private Label lbl_S1_AlarmLabel, lbl_S1_AlarmVal;
@@ -909,14 +909,14 @@ namespace IxraDex.Pages
         private Label lbl_S2_ResidualOilTitle, lbl_S2_ResidualOilUnit;
         private Panel pnl_S2_QualityBox;
         private Label lbl_S2_QualityTitle;
-        private Label lbl_S2_Info1, lbl_S2_Info2;
+        private Label lbl_S2_WaterVal, lbl_S2_AddOilVal;
         private Label lbl_S2_DensityVal, lbl_S2_ExtractOilVal;
         private Label lbl_S2_OilReleaseVal, lbl_S2_ResidualOilVal, lbl_S2_QualityVal;
         private Label lbl_S2_AlarmLabel, lbl_S2_AlarmVal;
         private Panel pnl_Log;
         private Label lbl_LogTitle;
         private TextBox txt_Log;
-        private Label label1;
+        private Label lbl_S1_WeightTitle;
         private System.ComponentModel.IContainer components = null;
         protected override void Dispose(bool disposing)
         {
@@ -932,8 +932,8 @@ namespace IxraDex.Pages
             pnl_Station2 = new Panel();
             lbl_S2_AlarmVal = new Label();
             lbl_S2_AlarmLabel = new Label();
-            lbl_S2_Info2 = new Label();
-            lbl_S2_Info1 = new Label();
+            lbl_S2_AddOilVal = new Label();
+            lbl_S2_WaterVal = new Label();
             lbl_S2_DensityVal = new Label();
             lbl_S2_ExtractOilVal = new Label();
             lbl_S2_OilReleaseVal = new Label();
@@ -980,7 +980,7 @@ namespace IxraDex.Pages
             pnl_S1_WaterBox = new Panel();
             lbl_S1_WaterTitle = new Label();
             lbl_S1_WaterUnit = new Label();
-            lbl_S1_Info1 = new Label();
+            lbl_S1_WaterVal = new Label();
             pnl_S1_MetricBox = new Panel();
             pnl_S1_QualityBox = new Panel();
             lbl_S1_QualityTitle = new Label();
@@ -1004,7 +1004,7 @@ namespace IxraDex.Pages
             pnl_S1_AddOilBox = new Panel();
             lbl_S1_AddOilTitle = new Label();
             lbl_S1_AddOilUnit = new Label();
-            lbl_S1_Info2 = new Label();
+            lbl_S1_AddOilVal = new Label();
             pnl_S1_WeightBox = new Panel();
             lbl_S1_WeightUnit = new Label();
             lbl_S1_Weight = new Label();
@@ -1021,7 +1021,7 @@ namespace IxraDex.Pages
             pnl_Log = new Panel();
             txt_Log = new TextBox();
             lbl_LogTitle = new Label();
-            label1 = new Label();
+            lbl_S1_WeightTitle = new Label();
             pnl_Stations.SuspendLayout();
             pnl_Station2.SuspendLayout();
             pnl_S2_WaterBox.SuspendLayout();
@@ -1052,8 +1052,8 @@ namespace IxraDex.Pages
             pnl_Station2.BackColor = Color.White;
             pnl_Station2.Controls.Add(lbl_S2_AlarmVal);
             pnl_Station2.Controls.Add(lbl_S2_AlarmLabel);
-            pnl_Station2.Controls.Add(lbl_S2_Info2);
-            pnl_Station2.Controls.Add(lbl_S2_Info1);
+            pnl_Station2.Controls.Add(lbl_S2_AddOilVal);
+            pnl_Station2.Controls.Add(lbl_S2_WaterVal);
             pnl_Station2.Controls.Add(pnl_S2_WaterBox);
             pnl_Station2.Controls.Add(pnl_S2_MetricBox);
             pnl_Station2.Controls.Add(pnl_S2_WeightBox);
@@ -1095,36 +1095,36 @@ namespace IxraDex.Pages
             lbl_S2_AlarmLabel.TabIndex = 1;
             lbl_S2_AlarmLabel.Text = "报警：";
             // 
-            // lbl_S2_Info2
+            // lbl_S2_AddOilVal
             // 
-            lbl_S2_Info2.AutoSize = true;
-            lbl_S2_Info2.Font = new Font("微软雅黑", 10.5F);
-            lbl_S2_Info2.ForeColor = Color.FromArgb(55, 65, 81);
-            lbl_S2_Info2.Location = new Point(390, 462);
-            lbl_S2_Info2.Margin = new Padding(4, 0, 4, 0);
-            lbl_S2_Info2.Name = "lbl_S2_Info2";
-            lbl_S2_Info2.Size = new Size(119, 28);
-            lbl_S2_Info2.TabIndex = 2;
-            lbl_S2_Info2.Text = "加油量：—";
+            lbl_S2_AddOilVal.AutoSize = true;
+            lbl_S2_AddOilVal.Font = new Font("微软雅黑", 10.5F);
+            lbl_S2_AddOilVal.ForeColor = Color.FromArgb(55, 65, 81);
+            lbl_S2_AddOilVal.Location = new Point(390, 462);
+            lbl_S2_AddOilVal.Margin = new Padding(4, 0, 4, 0);
+            lbl_S2_AddOilVal.Name = "lbl_S2_AddOilVal";
+            lbl_S2_AddOilVal.Size = new Size(119, 28);
+            lbl_S2_AddOilVal.TabIndex = 2;
+            lbl_S2_AddOilVal.Text = "加油量：—";
             // 
-            // lbl_S2_Info1
+            // lbl_S2_WaterVal
             // 
-            lbl_S2_Info1.AutoSize = true;
-            lbl_S2_Info1.Font = new Font("微软雅黑", 10.5F);
-            lbl_S2_Info1.ForeColor = Color.FromArgb(55, 65, 81);
-            lbl_S2_Info1.Location = new Point(30, 462);
-            lbl_S2_Info1.Margin = new Padding(4, 0, 4, 0);
-            lbl_S2_Info1.Name = "lbl_S2_Info1";
-            lbl_S2_Info1.Size = new Size(119, 28);
-            lbl_S2_Info1.TabIndex = 3;
-            lbl_S2_Info1.Text = "水含量：—";
+            lbl_S2_WaterVal.AutoSize = true;
+            lbl_S2_WaterVal.Font = new Font("微软雅黑", 10.5F);
+            lbl_S2_WaterVal.ForeColor = Color.FromArgb(55, 65, 81);
+            lbl_S2_WaterVal.Location = new Point(30, 462);
+            lbl_S2_WaterVal.Margin = new Padding(4, 0, 4, 0);
+            lbl_S2_WaterVal.Name = "lbl_S2_WaterVal";
+            lbl_S2_WaterVal.Size = new Size(119, 28);
+            lbl_S2_WaterVal.TabIndex = 3;
+            lbl_S2_WaterVal.Text = "水含量：—";
             // 
             // pnl_S2_WaterBox
             // 
             pnl_S2_WaterBox.BackColor = Color.White;
             pnl_S2_WaterBox.BorderStyle = BorderStyle.FixedSingle;
             pnl_S2_WaterBox.Controls.Add(lbl_S2_WaterTitle);
-            pnl_S2_WaterBox.Controls.Add(lbl_S2_Info1);
+            pnl_S2_WaterBox.Controls.Add(lbl_S2_WaterVal);
             pnl_S2_WaterBox.Controls.Add(lbl_S2_WaterUnit);
             pnl_S2_WaterBox.Location = new Point(390, 330);
             pnl_S2_WaterBox.Margin = new Padding(4, 0, 4, 0);
@@ -1203,7 +1203,7 @@ namespace IxraDex.Pages
             // 
             pnl_S2_AddOilBox.BorderStyle = BorderStyle.FixedSingle;
             pnl_S2_AddOilBox.Controls.Add(lbl_S2_AddOilTitle);
-            pnl_S2_AddOilBox.Controls.Add(lbl_S2_Info2);
+            pnl_S2_AddOilBox.Controls.Add(lbl_S2_AddOilVal);
             pnl_S2_AddOilBox.Controls.Add(lbl_S2_AddOilUnit);
             pnl_S2_AddOilBox.Location = new Point(420, 0);
             pnl_S2_AddOilBox.Name = "pnl_S2_AddOilBox";
@@ -1216,12 +1216,12 @@ namespace IxraDex.Pages
             lbl_S2_AddOilTitle.Size = new Size(120, 22);
             lbl_S2_AddOilTitle.Text = "加油量";
             // 
-            // lbl_S2_Info2
+            // lbl_S2_AddOilVal
             // 
-            lbl_S2_Info2.Location = new Point(40, 22);
-            lbl_S2_Info2.Size = new Size(260, 42);
-            lbl_S2_Info2.Text = "0.00";
-            lbl_S2_Info2.TextAlign = ContentAlignment.MiddleCenter;
+            lbl_S2_AddOilVal.Location = new Point(40, 22);
+            lbl_S2_AddOilVal.Size = new Size(260, 42);
+            lbl_S2_AddOilVal.Text = "0.00";
+            lbl_S2_AddOilVal.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // lbl_S2_AddOilUnit
             // 
@@ -1505,7 +1505,7 @@ namespace IxraDex.Pages
             pnl_Station1.BackColor = Color.White;
             pnl_Station1.Controls.Add(lbl_S1_AlarmVal);
             pnl_Station1.Controls.Add(lbl_S1_AlarmLabel);
-            pnl_Station1.Controls.Add(lbl_S1_Info1);
+            pnl_Station1.Controls.Add(lbl_S1_WaterVal);
             pnl_Station1.Controls.Add(pnl_S1_MetricBox);
             pnl_Station1.Controls.Add(pnl_S1_WeightBox);
             pnl_Station1.Controls.Add(lbl_S1_PalletVal);
@@ -1546,19 +1546,19 @@ namespace IxraDex.Pages
             lbl_S1_AlarmLabel.TabIndex = 1;
             lbl_S1_AlarmLabel.Text = "报警：";
             // 
-            // lbl_S1_Info1
+            // lbl_S1_WaterVal
             // 
-            lbl_S1_Info1.BackColor = Color.FromArgb(248, 250, 252);
-            lbl_S1_Info1.BorderStyle = BorderStyle.FixedSingle;
-            lbl_S1_Info1.Font = new Font("微软雅黑", 18F, FontStyle.Bold);
-            lbl_S1_Info1.ForeColor = Color.FromArgb(55, 65, 81);
-            lbl_S1_Info1.Location = new Point(660, 375);
-            lbl_S1_Info1.Margin = new Padding(4, 0, 4, 0);
-            lbl_S1_Info1.Name = "lbl_S1_Info1";
-            lbl_S1_Info1.Size = new Size(599, 164);
-            lbl_S1_Info1.TabIndex = 2;
-            lbl_S1_Info1.Text = "水含量：0.00";
-            lbl_S1_Info1.TextAlign = ContentAlignment.MiddleCenter;
+            lbl_S1_WaterVal.BackColor = Color.FromArgb(248, 250, 252);
+            lbl_S1_WaterVal.BorderStyle = BorderStyle.FixedSingle;
+            lbl_S1_WaterVal.Font = new Font("微软雅黑", 18F, FontStyle.Bold);
+            lbl_S1_WaterVal.ForeColor = Color.FromArgb(55, 65, 81);
+            lbl_S1_WaterVal.Location = new Point(660, 375);
+            lbl_S1_WaterVal.Margin = new Padding(4, 0, 4, 0);
+            lbl_S1_WaterVal.Name = "lbl_S1_WaterVal";
+            lbl_S1_WaterVal.Size = new Size(599, 164);
+            lbl_S1_WaterVal.TabIndex = 2;
+            lbl_S1_WaterVal.Text = "水含量：0.00";
+            lbl_S1_WaterVal.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // pnl_S1_MetricBox
             // 
@@ -1568,7 +1568,7 @@ namespace IxraDex.Pages
             pnl_S1_MetricBox.Controls.Add(lbl_S1_OilReleaseVal);
             pnl_S1_MetricBox.Controls.Add(lbl_S1_DensityVal);
             pnl_S1_MetricBox.Controls.Add(lbl_S1_ExtractOilVal);
-            pnl_S1_MetricBox.Controls.Add(lbl_S1_Info2);
+            pnl_S1_MetricBox.Controls.Add(lbl_S1_AddOilVal);
             pnl_S1_MetricBox.Location = new Point(30, 570);
             pnl_S1_MetricBox.Margin = new Padding(4);
             pnl_S1_MetricBox.Name = "pnl_S1_MetricBox";
@@ -1645,25 +1645,25 @@ namespace IxraDex.Pages
             lbl_S1_ExtractOilVal.Text = "抽油量：0.00";
             lbl_S1_ExtractOilVal.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // lbl_S1_Info2
+            // lbl_S1_AddOilVal
             // 
-            lbl_S1_Info2.BackColor = Color.FromArgb(248, 250, 252);
-            lbl_S1_Info2.BorderStyle = BorderStyle.FixedSingle;
-            lbl_S1_Info2.Font = new Font("微软雅黑", 13F, FontStyle.Bold);
-            lbl_S1_Info2.ForeColor = Color.FromArgb(55, 65, 81);
-            lbl_S1_Info2.Location = new Point(420, 0);
-            lbl_S1_Info2.Margin = new Padding(4, 0, 4, 0);
-            lbl_S1_Info2.Name = "lbl_S1_Info2";
-            lbl_S1_Info2.Size = new Size(389, 80);
-            lbl_S1_Info2.TabIndex = 5;
-            lbl_S1_Info2.Text = "加油量：0.00";
-            lbl_S1_Info2.TextAlign = ContentAlignment.MiddleCenter;
+            lbl_S1_AddOilVal.BackColor = Color.FromArgb(248, 250, 252);
+            lbl_S1_AddOilVal.BorderStyle = BorderStyle.FixedSingle;
+            lbl_S1_AddOilVal.Font = new Font("微软雅黑", 13F, FontStyle.Bold);
+            lbl_S1_AddOilVal.ForeColor = Color.FromArgb(55, 65, 81);
+            lbl_S1_AddOilVal.Location = new Point(420, 0);
+            lbl_S1_AddOilVal.Margin = new Padding(4, 0, 4, 0);
+            lbl_S1_AddOilVal.Name = "lbl_S1_AddOilVal";
+            lbl_S1_AddOilVal.Size = new Size(389, 80);
+            lbl_S1_AddOilVal.TabIndex = 5;
+            lbl_S1_AddOilVal.Text = "加油量：0.00";
+            lbl_S1_AddOilVal.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // pnl_S1_WeightBox
             // 
             pnl_S1_WeightBox.BackColor = Color.FromArgb(248, 250, 252);
             pnl_S1_WeightBox.BorderStyle = BorderStyle.FixedSingle;
-            pnl_S1_WeightBox.Controls.Add(label1);
+            pnl_S1_WeightBox.Controls.Add(lbl_S1_WeightTitle);
             pnl_S1_WeightBox.Controls.Add(lbl_S1_WeightUnit);
             pnl_S1_WeightBox.Controls.Add(lbl_S1_Weight);
             pnl_S1_WeightBox.Location = new Point(30, 375);
@@ -1851,20 +1851,20 @@ namespace IxraDex.Pages
             lbl_LogTitle.Text = "操作消息";
             lbl_LogTitle.TextAlign = ContentAlignment.MiddleLeft;
             // 
-            // label1
+            // lbl_S1_WeightTitle
             // 
-            label1.AutoSize = true;
-            label1.Font = new Font("宋体", 15F, FontStyle.Bold);
-            label1.Location = new Point(15, 9);
-            label1.Name = "label1";
-            label1.Size = new Size(137, 30);
-            label1.TabIndex = 2;
-            label1.Text = "实时重量";
+            lbl_S1_WeightTitle.AutoSize = true;
+            lbl_S1_WeightTitle.Font = new Font("宋体", 15F, FontStyle.Bold);
+            lbl_S1_WeightTitle.Location = new Point(15, 9);
+            lbl_S1_WeightTitle.Name = "lbl_S1_WeightTitle";
+            lbl_S1_WeightTitle.Size = new Size(137, 30);
+            lbl_S1_WeightTitle.TabIndex = 2;
+            lbl_S1_WeightTitle.Text = "实时重量";
             // 
             // pnl_Station2
             // 
             pnl_Station2.Controls.Remove(pnl_S2_WaterBox);
-            pnl_Station2.Controls.Add(lbl_S2_Info1);
+            pnl_Station2.Controls.Add(lbl_S2_WaterVal);
             pnl_Station2.Controls.Add(pnl_S2_MetricBox);
             pnl_Station2.Controls.Add(pnl_S2_WeightBox);
             pnl_Station2.Controls.Add(lbl_S2_AlarmLabel);
@@ -1878,7 +1878,7 @@ namespace IxraDex.Pages
             pnl_S2_MetricBox.Controls.Add(lbl_S2_OilReleaseVal);
             pnl_S2_MetricBox.Controls.Add(lbl_S2_DensityVal);
             pnl_S2_MetricBox.Controls.Add(lbl_S2_ExtractOilVal);
-            pnl_S2_MetricBox.Controls.Add(lbl_S2_Info2);
+            pnl_S2_MetricBox.Controls.Add(lbl_S2_AddOilVal);
             // 
             // pnl_S2_WeightBox
             // 
@@ -1907,16 +1907,16 @@ namespace IxraDex.Pages
             lbl_S2_WeightUnit.Size = new Size(135, 87);
             lbl_S2_WeightUnit.TextAlign = ContentAlignment.BottomLeft;
             // 
-            // lbl_S2_Info1
+            // lbl_S2_WaterVal
             // 
-            lbl_S2_Info1.AutoSize = false;
-            lbl_S2_Info1.BackColor = Color.FromArgb(248, 250, 252);
-            lbl_S2_Info1.BorderStyle = BorderStyle.FixedSingle;
-            lbl_S2_Info1.Font = new Font("微软雅黑", 18F, FontStyle.Bold);
-            lbl_S2_Info1.Location = new Point(660, 375);
-            lbl_S2_Info1.Size = new Size(599, 164);
-            lbl_S2_Info1.Text = "水含量：0.00";
-            lbl_S2_Info1.TextAlign = ContentAlignment.MiddleCenter;
+            lbl_S2_WaterVal.AutoSize = false;
+            lbl_S2_WaterVal.BackColor = Color.FromArgb(248, 250, 252);
+            lbl_S2_WaterVal.BorderStyle = BorderStyle.FixedSingle;
+            lbl_S2_WaterVal.Font = new Font("微软雅黑", 18F, FontStyle.Bold);
+            lbl_S2_WaterVal.Location = new Point(660, 375);
+            lbl_S2_WaterVal.Size = new Size(599, 164);
+            lbl_S2_WaterVal.Text = "水含量：0.00";
+            lbl_S2_WaterVal.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // pnl_S2_MetricBox
             // 
@@ -1933,16 +1933,16 @@ namespace IxraDex.Pages
             lbl_S2_DensityVal.Text = "油密度：0.00";
             lbl_S2_DensityVal.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // lbl_S2_Info2
+            // lbl_S2_AddOilVal
             // 
-            lbl_S2_Info2.AutoSize = false;
-            lbl_S2_Info2.BackColor = Color.FromArgb(248, 250, 252);
-            lbl_S2_Info2.BorderStyle = BorderStyle.FixedSingle;
-            lbl_S2_Info2.Font = new Font("微软雅黑", 13F, FontStyle.Bold);
-            lbl_S2_Info2.Location = new Point(420, 0);
-            lbl_S2_Info2.Size = new Size(389, 80);
-            lbl_S2_Info2.Text = "加油量：0.00";
-            lbl_S2_Info2.TextAlign = ContentAlignment.MiddleCenter;
+            lbl_S2_AddOilVal.AutoSize = false;
+            lbl_S2_AddOilVal.BackColor = Color.FromArgb(248, 250, 252);
+            lbl_S2_AddOilVal.BorderStyle = BorderStyle.FixedSingle;
+            lbl_S2_AddOilVal.Font = new Font("微软雅黑", 13F, FontStyle.Bold);
+            lbl_S2_AddOilVal.Location = new Point(420, 0);
+            lbl_S2_AddOilVal.Size = new Size(389, 80);
+            lbl_S2_AddOilVal.Text = "加油量：0.00";
+            lbl_S2_AddOilVal.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // lbl_S2_ExtractOilVal
             // 
