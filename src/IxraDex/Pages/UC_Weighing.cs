@@ -398,8 +398,8 @@ namespace IxraDex.Pages
 
         private Panel[] CreateSignalGrid(Panel parent, int startX, int startY, int colSpacing, int rowSpacing, int dotSize, float fontSize)
         {
-            Panel[] signals = new Panel[12];
-            for (int i = 0; i < 12; i++)
+            Panel[] signals = new Panel[SignalNames.Length];
+            for (int i = 0; i < SignalNames.Length; i++)
             {
                 // Index i matches SignalNames[i] and SignalTagCodes[i]. For example, i = 5 gives
                 // column 1, row 1, at x = 20 + 198 = 218 and y = 136 + 36 = 172.
@@ -630,10 +630,9 @@ namespace IxraDex.Pages
                 // 第 12 个信号灯独立展示合格/不合格两种颜色
                 try
                 {
-                    // Tag 21 is SignalTagCodes[11], read separately because it has three states: 1
-                    // is pass (green), 2 is fail (red), and anything else, including null, is
-                    // grey. Keep the two in step.
-                    object qVal = PlcLinkForm.ReadPLC(21, opName);
+                    // Tag 21 is read separately because it has three states: 1 is pass (green), 2 is
+                    // fail (red), and anything else, including null, is grey.
+                    object qVal = PlcLinkForm.ReadPLC(SignalTagCodes[11], opName);
                     int qualifiedValue = qVal != null ? Convert.ToInt32(qVal) : 0;
                     Color signalColor = qualifiedValue == 1 ? C_SignalOn : qualifiedValue == 2 ? C_SignalBad : C_SignalOff;
                     if (signals[11].BackColor != signalColor)
@@ -696,7 +695,7 @@ namespace IxraDex.Pages
                         ? AlarmCodeTexts[code]
                         : $"未知({code})";
                     lblAlarm.Text = message;
-                    lblAlarm.ForeColor = code > 0 ? Color.FromArgb(239, 68, 68) : Color.FromArgb(107, 114, 128);
+                    lblAlarm.ForeColor = code > 0 ? C_SignalBad : Color.FromArgb(107, 114, 128);
                 }
                 catch { }
             }
