@@ -297,10 +297,10 @@ namespace IxraDex
         {
             try
             {
-                string[] now = SerialPort.GetPortNames();
+                string[] ports = SerialPort.GetPortNames();
                 // The comparison ignores case. If the port is not in the system list, return
                 // without logging; the next tick checks again.
-                bool exists = Array.Exists(now, p => string.Equals(p, ComPort, StringComparison.OrdinalIgnoreCase));
+                bool exists = Array.Exists(ports, p => string.Equals(p, ComPort, StringComparison.OrdinalIgnoreCase));
                 if (!exists) return;
 
                 lock (_portLock)
