@@ -127,7 +127,6 @@ namespace IxraDex
             // Callers get 0 and an empty text when the procedure returns no row.
             count = 0;
             text = "";
-            string changeTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
             string cmdText = "Query_AlarmData";
             SqlParameter[] spar = new SqlParameter[] {
                    new SqlParameter("@OpName", opName)

@@ -143,10 +143,9 @@ namespace IxraDex
                 MesWorkForm.Curr_UserName = name;
                 try
                 {
-                    long id;
                     B_DB_Opera.SaveLog_Request(MesWorkForm.Curr_Station, Log_Type.ZK_Login, "",
                         Log_FromAndTo.ZK, Log_FromAndTo.ZK,
-                        "用户[" + name + "(" + txt_LoginID.Text.Trim() + ")]登录系统", out id, "");
+                        "用户[" + name + "(" + txt_LoginID.Text.Trim() + ")]登录系统", out _, "");
                 }
                 catch { }
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;

@@ -348,8 +348,8 @@ namespace IxraDex.Pages
                     // The path runs along the data, drops to the baseline and returns, so the
                     // gradient fills the area under the line.
                     path.AddLines(pts);
-                    path.AddLine(pts.Last(), new PointF(pts.Last().X, (float)(marginT + chartH)));
-                    path.AddLine(new PointF(pts.Last().X, (float)(marginT + chartH)), new PointF(pts.First().X, (float)(marginT + chartH)));
+                    path.AddLine(pts.Last(), new PointF(pts.Last().X, marginT + chartH));
+                    path.AddLine(new PointF(pts.Last().X, marginT + chartH), new PointF(pts.First().X, marginT + chartH));
                     path.CloseFigure();
                     using (var fb = new LinearGradientBrush(
                         new Point(0, marginT), new Point(0, marginT + chartH),
