@@ -16,7 +16,7 @@ using Xunit;
 namespace IxraDex.Tests
 {
     /// <summary>
-    /// The management and query pages (issue 4): each job through the procedure calls the page makes
+    /// The management and query pages: each job through the procedure calls the page makes
     /// (same names, same SqlParameters), the statistics and log pages through the page itself.
     /// Every test filters on its own unique names, so other tests' rows never count.
     /// </summary>
@@ -161,7 +161,7 @@ namespace IxraDex.Tests
             Assert.Equal(1, q);
         }
 
-        // ---------- 1 工件管理 ----------
+        // ---------- 工件管理 ----------
 
         [Fact]
         public void Workpieces_AddSearchEditDelete_AndANonNumericOilFigureSavesNothing()
@@ -202,7 +202,7 @@ namespace IxraDex.Tests
             Assert.Equal(0, Paged("工件管理_分页查询", 1, 100, P("@机型号", model)).items);
         }
 
-        // ---------- 2 工具管理 ----------
+        // ---------- 工具管理 ----------
 
         [Fact]
         public void Tools_AddSearchEditDelete_UseCountTimeMovesOnlyWhenTheCountChanges()
@@ -294,7 +294,7 @@ namespace IxraDex.Tests
             Assert.Equal("第 1 页 / 共 1 页", Plant.Field<Label>(pager, "lbl_PageInfo").Text);
         }
 
-        // ---------- 3 报告查询 ----------
+        // ---------- 报告查询 ----------
 
         [Fact]
         public void Report_QueriesByDateEngineAndModel_WithPaging_AndFillsEveryGridColumn()
@@ -337,7 +337,7 @@ namespace IxraDex.Tests
             }
         }
 
-        // ---------- 4 过站记录 ----------
+        // ---------- 过站记录 ----------
 
         [Fact]
         public void StationPasses_QueryByDateEngineAndModel_ShowArrivalDepartureAndSeconds()
@@ -367,7 +367,7 @@ namespace IxraDex.Tests
             Assert.Equal(0, Paged("过站记录_分页查询", 1, 100, new[] { P("@发动机号", ""), P("@机型号", model) }.Concat(Range(DateTime.Today.AddDays(-7), DateTime.Today.AddDays(-1))).ToArray()).items);
         }
 
-        // ---------- 5 统计分析 ----------
+        // ---------- 统计分析 ----------
 
         [Fact]
         public void Statistics_AnalysesByModelAndOrder_GridChartAndResidualOilFigures()
@@ -417,7 +417,7 @@ namespace IxraDex.Tests
             }
         }
 
-        // ---------- 6 日志查询 ----------
+        // ---------- 日志查询 ----------
 
         [Fact]
         public void RunLog_QueriesByDatesTypeAndKeyword_ColoursRowsByType_AndRefreshResets()
@@ -479,7 +479,7 @@ namespace IxraDex.Tests
             }
         }
 
-        // ---------- 7 导出 ----------
+        // ---------- 导出 ----------
 
         [Fact]
         public void Export_EachPagesFullQueryWritesAnXlsxThatReadsBackTheSame()

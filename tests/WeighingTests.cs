@@ -8,7 +8,7 @@ using Xunit;
 namespace IxraDex.Tests
 {
     /// <summary>
-    /// The weighing jobs of issue 3, played as a person plays the PLC in the monitor window: the
+    /// The weighing jobs, played as a person plays the PLC in the monitor window: the
     /// signals are written into the engine, its scan raises the changes into MesWorkForm's
     /// handlers, and the tests wait for the PLC outputs and the database rows. The signals are
     /// shared by every test (one engine per run), so each test puts back what it set.
@@ -120,7 +120,7 @@ namespace IxraDex.Tests
 
         private static decimal D(DataRow r, string col) => Convert.ToDecimal(r[col]);
 
-        // ---------------------------------------------------------------- 1. request work
+        // ---------------------------------------------------------------- request work
 
         [Fact]
         public void RequestWork_OnOP10_OpensPassAndHangingRecord_Sets66AndLogs_44Off_Clears66()
@@ -189,7 +189,7 @@ namespace IxraDex.Tests
             finally { Reset("OP10"); }
         }
 
-        // ---------------------------------------------------------------- 2. request save (before oil)
+        // ---------------------------------------------------------------- request save (before oil)
 
         [Fact]
         public void RequestSave_OnOP10_ClosesPassWithWeight_StoresBeforeOilWeight_Writes21Then20_19OffClears()
@@ -226,7 +226,7 @@ namespace IxraDex.Tests
             }
         }
 
-        // ---------------------------------------------------------------- 3. after oil on OP20
+        // ---------------------------------------------------------------- after oil on OP20
 
         [Fact]
         public void AfterOil_OnOP20_ComputesDrainedAndResidual_PassInsideLimits_FailOutsideWithReason()
@@ -303,7 +303,7 @@ namespace IxraDex.Tests
             finally { Reset("OP20"); }
         }
 
-        // ---------------------------------------------------------------- 4. ground weighing
+        // ---------------------------------------------------------------- ground weighing
 
         [Fact]
         public void GroundWeighing_OneStationWorkAndSave_GiveTheCommentsFigures()
@@ -338,7 +338,7 @@ namespace IxraDex.Tests
             }
         }
 
-        // ---------------------------------------------------------------- 5. live curve
+        // ---------------------------------------------------------------- live curve
 
         [Fact]
         public void Curve_ArrivalSamplesInBatches_SaveLinksTheSegmentWithItsStatistics()
@@ -435,7 +435,7 @@ namespace IxraDex.Tests
             }
         }
 
-        // ---------------------------------------------------------------- 6. heartbeat, device status
+        // ---------------------------------------------------------------- heartbeat, device status
 
         [Fact]
         public void Heartbeat14_IsEchoedOn15_And203ChangeRecordsTheDeviceStatus()
@@ -460,7 +460,7 @@ namespace IxraDex.Tests
             }
         }
 
-        // ---------------------------------------------------------------- 7. barcode
+        // ---------------------------------------------------------------- barcode
 
         [Fact]
         public void BarcodeScan_WritesCodeTo102500_Pulses100016ForAboutOneSecond_AndLogsIt()
